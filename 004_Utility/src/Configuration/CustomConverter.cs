@@ -1,0 +1,25 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+
+namespace Utility.Configuration
+{
+    /// <summary>
+    /// Same idea as the collection converter, but the collapsed row shows the description rather
+    /// than the name.
+    /// </summary>
+    public class CustomConverter : ExpandableObjectConverter
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+        {
+            if (destType == typeof(string) && (value is IPropertyDisplay))
+            {
+                IPropertyDisplay so = (IPropertyDisplay)value;
+                return so.Description();
+            }
+            else
+                return base.ConvertTo(context, culture, value, destType);
+        }
+    }
+}

@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using Utility.CustomControl;
+using Utility.Diagnoses;
+using Utility.Extension;
+using Utility.Common;
+
+namespace Utility.Configuration
+{
+    [Serializable]
+    public class CustomSerialize : PropertyBase
+    {
+        /// <summary>
+        /// Shared across every instance.
+        /// </summary>
+        public static List<string> SeriaList;
+        [Browsable(false)] private string _FilePath = "";
+
+        [Browsable(false)]
+        public string FilePath
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _FilePath; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                // Null or empty is ignored, so once a path is set it cannot be cleared.
+                if (string.IsNullOrEmpty(value)) return;
+                _FilePath = value;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CustomSerialize(string filePath)
+        {
+            FilePath = filePath;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CustomSerialize()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void _update(object obj_load)
+        {
+            try
+            {
+                var ls_prop = Configurator.GetProperties(obj_load);
+                var ls_this = Configurator.GetProperties(this);
+                foreach (PropertyInfo item in ls_prop)
+                {
+                    foreach (PropertyInfo prop_this in ls_this)
+                    {
+                        if (item.Name != prop_this.Name)
+                            continue;
+                        // This compares the PropertyInfo runtime types rather than the property
+                        // types, and it writes the constant 1 into each matching property. Any
+                        // exception is swallowed by the empty catch.
+                        if (item.GetType() != prop_this.GetType())
+                            continue;
+                        prop_this.SetValue(this, 1, null);
+                    }
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CustomSerialize Load(string filePath)
+        {
+            try
+            {
+                var oldPath = filePath;
+                // When the file can be read, the deserialized object is returned and this instance
+                // only has its FilePath updated.
+                var result = SerializeHelper.Load(GetType(), filePath);
+                var obj = (CustomSerialize) result;
+                if (obj != null)
+                {
+                    FilePath = filePath;
+                    obj.FilePath = filePath;
+                    return obj;
+                }
+                // Otherwise defaults are written out first, with short pauses around the save, and
+                // then the file is read back again.
+                Debuger.Delay(100);
+                Save();
+                Debuger.Delay(100);
+                result = SerializeHelper.Load(GetType(), filePath);
+                _update(result);
+                // oldPath equals filePath here, so this keeps the requested path.
+                FilePath = oldPath;
+                return (CustomSerialize) result;
+            }
+            catch (Exception ex)
+            {
+               ex.Log();
+                return null;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public T Load<T>(string filePath) where T : CustomSerialize
+        {
+            return (T) (object) Load(filePath);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public T Load<T>() where T : CustomSerialize
+        {
+            return (T) Load();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public T ReadFrom<T>(string filePath) where T : CustomSerialize
+        {
+            // An empty argument falls back to this instance's path.
+            if (string.IsNullOrEmpty(filePath)) filePath = FilePath;
+            var oldPath = FilePath;
+            var result = Load(filePath);
+            // Runs only when the old path was empty, so it resets the result's path to empty. A
+            // null result from Load would throw here.
+            if (string.IsNullOrEmpty(oldPath))
+                result.FilePath = oldPath;
+            return (T) (object) result;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual object Load()
+        {
+            return Load(FilePath);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual object Save()
+        {
+            try
+            {
+                // Returns a boxed bool as object; callers must unbox it to test for success.
+                SerializeHelper.Save(this, FilePath);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public object Save(string filePath)
+        {
+            try
+            {
+                SerializeHelper.Save(this, filePath);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+    }
+}

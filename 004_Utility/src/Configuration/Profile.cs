@@ -1,0 +1,274 @@
+#region
+
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Windows.Forms;
+using Utility.CustomControl;
+using Utility.Diagnoses;
+using Utility.Extension;
+using Utility.Common;
+
+#endregion
+
+
+#region
+
+#endregion
+
+namespace Utility.Configuration
+{
+    /// <summary>
+    /// Settings file wrapper. Load and Save take _Lock, while single-value reads and writes take
+    /// _Locker, so a whole-file save is not serialized against a concurrent SetXxxValue call.
+    /// </summary>
+    [Serializable]
+    public class Profile : IConfiguration, IPropertyService
+    {
+        private readonly object _Locker;
+        protected PropertyInfo[] Infos;
+        private readonly object _Lock;
+        public static bool TipEnable = true;
+        public string FileName = "";
+
+        public string Extension { get; set; }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual bool Load(string fileName)
+        {
+            // Always returns true; failures inside ReadProfile propagate as exceptions rather than
+            // a false result.
+            lock (_Lock)
+            {
+                ReadProfile(fileName);
+                return true;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual bool Load()
+        {
+            lock (_Lock)
+            {
+                ReadProfile(FileName);
+                return true;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual bool Save()
+        {
+            lock (_Lock)
+            {
+                var fileInfo = new FileInfo(FileName);
+                if (fileInfo.Directory != null && !fileInfo.Directory.Exists)
+                    fileInfo.Directory.Create();
+                // Writes to the path in FileName; the directory is created first so the write does
+                // not fail on a fresh install.
+                return Configurator.PropertiesToSettings(this, this, Extension);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual bool Save(string fileName)
+        {
+            lock (_Lock)
+            {
+                // The directory is created for the target path, but the properties are still
+                // written to FileName and only copied afterwards.
+                var fileInfo = new FileInfo(string.IsNullOrEmpty(fileName) ? FileName : fileName);
+                if (fileInfo.Directory != null && !fileInfo.Directory.Exists)
+                    fileInfo.Directory.Create();
+                if (!Configurator.PropertiesToSettings(this, this, Extension)) return false;
+                // A null fileName passes this test, and File.Copy would then throw; only the empty
+                // string skips the copy.
+                if (fileName != "")
+                    File.Copy(FileName, fileName, true);
+                return true;
+            }
+        }
+
+        /// <param name="fileName">为空时,则保存到当前文件(不会关闭当前的文件)</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void AsySave(string fileName = "")
+        {
+            // Runs Save on a thread-pool thread; the result and any exception are lost because
+            // EndInvoke is never called.
+            Func<string, bool> call = Save;
+            call.BeginInvoke(fileName, null, null);
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool WriteProfile(string lpAppName, string lpKeyName, string lpString, string lpFileName)
+        {
+            lock (_Locker)
+            {
+                return BaseProfile.WriteProfile(lpAppName, lpKeyName, lpString, lpFileName);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public long GetProfile(string lpApplicationName, string lpKeyName, string lpDefault,
+            StringBuilder lpReturnedString, int nSize, string lpFileName)
+        {
+            lock (_Locker)
+            {
+                return BaseProfile.GetProfile(lpApplicationName, lpKeyName, lpDefault, lpReturnedString, nSize, lpFileName);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Profile()
+        {
+            _Locker = new object();
+            _Lock = new object();
+            FileName = "";
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Profile(string fileName, string extension = "")
+        {
+            Extension = extension;
+            _Locker = new object();
+            _Lock = new object();
+            // A bare name such as "App" becomes "<startup folder>\App.ini"; any name holding a
+            // backslash is used as given, with no extension added.
+            if (!fileName.Contains(@"\"))
+                fileName = Path.Combine(Application.StartupPath, fileName + ".ini");
+            // Runs while the object is still being constructed, so overrides in a derived class
+            // see fields that their own initializers have not yet set.
+            ReadProfile(fileName);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool IsExistSettingFile()
+        {
+            return File.Exists(FileName);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ReadProfile(string fileName)
+        {
+            // Reassigning FileName makes later Save and Get/Set calls target this file.
+            FileName = fileName;
+            Configurator.SettingsToProperties(this, this, Extension);
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public PropertyInfo[] GetConfigInfos()
+        {
+            // The array is cached after the first call; properties added later are never picked
+            // up. When no properties are found, it stays null and null is returned.
+            if (Infos != null)
+            {
+                return Infos;
+            }
+            var ls = Configurator.GetProperties(this);
+            if (ls.Count > 0)
+            {
+                Infos = new PropertyInfo[ls.Count];
+                int i = 0;
+                foreach (PropertyInfo propertyInfo in ls)
+                {
+                    Infos[i++] = propertyInfo;
+                }
+                return Infos;
+            }
+            return Infos;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool? GetBoolValue(string boolKey)
+        {
+            const string appName = "Base";
+            var sb = new StringBuilder();
+            // The 256-character buffer caps the value that can be read; a missing key yields "",
+            // which reads as false.
+            GetProfile(appName, boolKey, "", sb, 256, FileName);
+            // Never returns null; any text other than "true" (any case) gives false.
+            return sb.ToString().ToLower() == "true";
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public int? GetIntValue(string intKey)
+        {
+            const string appName = "Base";
+            var sb = new StringBuilder();
+            // A missing key yields "0", and a value that does not parse is logged and also returns
+            // 0, so 0 cannot be told apart from an error.
+            GetProfile(appName, intKey, "0", sb, 256, FileName);
+            var resutl = sb.ToString();
+            try
+            {
+                return int.Parse(resutl);
+            }
+            catch (Exception ex)
+            {
+                ex.Log();
+                return 0;
+            }
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public double? GetDoubleValue(string doubleKey)
+        {
+            const string appName = "Base";
+            var sb = new StringBuilder();
+            GetProfile(appName, doubleKey, "0.0", sb, 256, FileName);
+            var resutl = sb.ToString();
+            try
+            {
+                // Parses with the current culture, while SetDoubleValue writes the invariant form;
+                // under a comma-decimal culture "1.5" may read back wrongly or fail.
+                return double.Parse(resutl);
+            }
+            catch (Exception ex)
+            {
+                ex.Log();
+                return 0.0;
+            }
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string GetStringValue(string strKey)
+        {
+            const string appName = "Base";
+            var sb = new StringBuilder();
+            GetProfile(appName, strKey, "", sb, 256, FileName);
+            // Undoes the ~ to # swap made by SetStringValue. A stored value that really contains #
+            // comes back as ~.
+            sb = sb.Replace("#", "~");
+            return sb.ToString();
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool SetBoolValue(string boolKey, bool value)
+        {
+            const string appName = "Base";
+            return WriteProfile(appName, boolKey, value.ToString().ToLower(), FileName);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool SetIntValue(string intKey, int value)
+        {
+            const string appName = "Base";
+            return WriteProfile(appName, intKey, value.ToString().ToLower(), FileName);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool SetDoubleValue(string doubleKey, double value)
+        {
+            const string appName = "Base";
+            return WriteProfile(appName, doubleKey, value.ToString(CultureInfo.InvariantCulture).ToLower(), FileName);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool SetStringValue(string strKey, string value)
+        {
+            const string appName = "Base";
+            if (value == null) value = "";
+            value = value.Replace("~", "#");
+            // Lowercases the stored text, so strings do not round-trip with their case kept; for
+            // example, "Ab~c" is stored as "ab#c".
+            return WriteProfile(appName, strKey, value.ToLower(), FileName);
+        }
+    }
+}

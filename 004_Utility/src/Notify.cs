@@ -1,0 +1,196 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace Utility
+{
+    #region 单级模式
+    public class Notify : INotify
+    {
+        private GuiDelegate mNotifyEvent;
+        private GuiExDelegate mNotifyExEvent;
+        public static GuiDelegate GlobalNotifyEvent;
+        public static GuiExDelegate GlobalNotifyExEvent;
+
+        /// <summary>
+        /// 事件委托
+        /// </summary>
+        public event GuiDelegate NotifyEvent
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            add {
+                GuiDelegate btmp = mNotifyEvent;
+                GuiDelegate bcpr;
+                do {
+                    bcpr = btmp;
+                    GuiDelegate bpsd = (GuiDelegate)Delegate.Combine(bcpr, value);
+                    btmp = System.Threading.Interlocked.CompareExchange(ref mNotifyEvent, bpsd, bcpr);
+                }
+                while ((object)btmp != (object)bcpr);
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            remove {
+                GuiDelegate btmp = mNotifyEvent;
+                GuiDelegate bcpr;
+                do {
+                    bcpr = btmp;
+                    GuiDelegate bpsd = (GuiDelegate)Delegate.Remove(bcpr, value);
+                    btmp = System.Threading.Interlocked.CompareExchange(ref mNotifyEvent, bpsd, bcpr);
+                }
+                while ((object)btmp != (object)bcpr);
+            }
+        }
+        public event GuiExDelegate NotifyExEvent
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            add {
+                GuiExDelegate btmp = mNotifyExEvent;
+                GuiExDelegate bcpr;
+                do {
+                    bcpr = btmp;
+                    GuiExDelegate bpsd = (GuiExDelegate)Delegate.Combine(bcpr, value);
+                    btmp = System.Threading.Interlocked.CompareExchange(ref mNotifyExEvent, bpsd, bcpr);
+                }
+                while ((object)btmp != (object)bcpr);
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            remove {
+                GuiExDelegate btmp = mNotifyExEvent;
+                GuiExDelegate bcpr;
+                do {
+                    bcpr = btmp;
+                    GuiExDelegate bpsd = (GuiExDelegate)Delegate.Remove(bcpr, value);
+                    btmp = System.Threading.Interlocked.CompareExchange(ref mNotifyExEvent, bpsd, bcpr);
+                }
+                while ((object)btmp != (object)bcpr);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void OnNotify(string msg, NotifyType type = NotifyType.Info, object sender = null)
+        {
+            if (GlobalNotifyEvent != null)
+                GlobalNotifyEvent(new GuiEventArgs(msg), type, sender);
+            if (mNotifyEvent != null)
+                mNotifyEvent(new GuiEventArgs(msg), type, sender);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void OnNotifyInfo(string msg, object sender = null)
+        {
+            if (GlobalNotifyEvent != null)
+                GlobalNotifyEvent(new GuiEventArgs(msg), NotifyType.Info, sender);
+            if (mNotifyEvent != null)
+                mNotifyEvent(new GuiEventArgs(msg), NotifyType.Info, sender);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void OnNotifyWarning(string msg, object sender = null)
+        {
+            if (GlobalNotifyEvent != null)
+                GlobalNotifyEvent(new GuiEventArgs(msg), NotifyType.Alarm, sender);
+            if (mNotifyEvent != null)
+                mNotifyEvent(new GuiEventArgs(msg), NotifyType.Alarm, sender);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void OnNotifyError(string msg, object sender = null)
+        {
+            if (GlobalNotifyEvent != null)
+                GlobalNotifyEvent(new GuiEventArgs(msg), NotifyType.Error, sender);
+            if (mNotifyEvent != null)
+                mNotifyEvent(new GuiEventArgs(msg), NotifyType.Error, sender);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void OnNotifyExp(Exception ex, object sender = null)
+        {
+            if (GlobalNotifyEvent != null)
+                GlobalNotifyEvent(new GuiEventArgs(ex.ToString()), NotifyType.Error, sender);
+            if (mNotifyEvent != null)
+                mNotifyEvent(new GuiEventArgs(ex.ToString()), NotifyType.Error, sender);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void OnNotifyEx(string msg, NotifyType type = NotifyType.Info, object sender = null, ushort level = 10)
+        {
+            if (GlobalNotifyExEvent != null)
+                GlobalNotifyExEvent(new GuiEventArgs(msg), type, sender, level);
+            if (mNotifyExEvent != null)
+                mNotifyExEvent(new GuiEventArgs(msg), type, sender, level);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void OnNotifyInfoEx(string msg, object sender = null, ushort level = 10)
+        {
+            if (GlobalNotifyExEvent != null)
+                GlobalNotifyExEvent(new GuiEventArgs(msg), NotifyType.Info, sender, level);
+            if (mNotifyExEvent != null)
+                mNotifyExEvent(new GuiEventArgs(msg), NotifyType.Info, sender, level);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void OnNotifyWarningEx(string msg, object sender = null, ushort level = 10)
+        {
+            if (GlobalNotifyExEvent != null)
+                GlobalNotifyExEvent(new GuiEventArgs(msg), NotifyType.Alarm, sender, level);
+            if (mNotifyExEvent != null)
+                mNotifyExEvent(new GuiEventArgs(msg), NotifyType.Alarm, sender, level);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void OnNotifyErrorEx(string msg, object sender = null, ushort level = 10)
+        {
+            if (GlobalNotifyExEvent != null)
+                GlobalNotifyExEvent(new GuiEventArgs(msg), NotifyType.Error, sender, level);
+            if (mNotifyExEvent != null)
+                mNotifyExEvent(new GuiEventArgs(msg), NotifyType.Error, sender, level);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void OnNotifyExpEx(Exception ex, object sender = null, ushort level = 10)
+        {
+            if (GlobalNotifyExEvent != null)
+                GlobalNotifyExEvent(new GuiEventArgs(ex.ToString()), NotifyType.Error, sender, level);
+            if (mNotifyExEvent != null)
+                mNotifyExEvent(new GuiEventArgs(ex.ToString()), NotifyType.Error, sender, level);
+        }
+    }
+    #endregion
+
+    #region 增加公共信息到静态类中
+    public class NotifyHelper
+    {
+        public static Notify Notifier;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void NotifyInfo(string msg, object sender = null)
+        {
+            Notifier.OnNotifyInfo(msg, sender);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void NotifyWarning(string msg, object sender = null)
+        {
+            Notifier.OnNotifyWarning(msg, sender);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void NotifyError(string msg, object sender = null)
+        {
+            Notifier.OnNotifyError(msg, sender);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void NotifyExp(Exception ex, object sender = null)
+        {
+            Notifier.OnNotifyExp(ex, sender);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static NotifyHelper()
+        {
+            Notifier = new Notify();
+        }
+    } 
+    #endregion
+}

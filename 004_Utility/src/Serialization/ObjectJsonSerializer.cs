@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using System.Runtime.Serialization.Json;
+using System.Runtime.CompilerServices;
+
+namespace Utility.Serialization
+{
+    public class ObjectJsonSerializer : IObjectSerializer
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual byte[] Serialize<TObject>(TObject obj)
+        {
+            Type objtype = obj.GetType();
+
+            DataContractJsonSerializer ser = new DataContractJsonSerializer(objtype);
+
+            byte[] buffer = null;
+            using (MemoryStream ms = new MemoryStream())
+            {
+                ser.WriteObject(ms, obj);
+                buffer = ms.ToArray();
+                ms.Close();
+            }
+
+            return buffer;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual TObject Deserialize<TObject>(byte[] stream)
+        {
+            DataContractJsonSerializer ser = new DataContractJsonSerializer(typeof(TObject));
+
+            using (MemoryStream ms = new MemoryStream(stream))
+            {
+                TObject obj = (TObject)ser.ReadObject(ms);
+                ms.Close();
+                return obj;
+            }
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using System.Xml.Serialization;
+using System.Runtime.CompilerServices;
+
+namespace Utility.Serialization
+{
+    public class ObjectXmlSerializer : IObjectSerializer
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual byte[] Serialize<TObject>(TObject obj)
+        {
+            Type objtype = obj.GetType();
+
+            XmlSerializer ser = new XmlSerializer(objtype);
+
+            byte[] buffer = null;
+            using (MemoryStream ms = new MemoryStream())
+            {
+                ser.Serialize(ms, obj);
+                buffer = ms.ToArray();
+                ms.Close();
+            }
+
+            return buffer;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual TObject Deserialize<TObject>(byte[] stream)
+        {
+            XmlSerializer ser = new XmlSerializer(typeof(TObject));
+
+            using (MemoryStream ms = new MemoryStream(stream))
+            {
+                TObject obj = (TObject)ser.Deserialize(ms);
+                ms.Close();
+                return obj;
+            }
+        }
+    }
+
+    [global::System.Serializable]
+    [global::System.Runtime.InteropServices.ClassInterface(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
+    [global::System.Runtime.InteropServices.ComVisible(true)]
+    [global::System.Runtime.InteropServices.ComDefaultInterface(typeof(global::System.Runtime.InteropServices._Exception))]
+    public class SerializationException : LException
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public SerializationException() { }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public SerializationException(string message) : base(message) { }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public SerializationException(string message, Exception innerException) : base(message, innerException) { }
+
+    }
+}
