@@ -4,8 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using www.skcircle.com;
-using netMarketing;
+using obroTia;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.IO;

@@ -71,6 +71,7 @@ namespace obroTia
                     try
                     {
                         fstream = new FileStream(FilePath, FileMode.Open, FileAccess.Read, FileShare.Read);
+                        if (fstream.Length == 0) return null; // 空文件：尚未保存任何内容
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binFormat = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                         object st = (object)binFormat.Deserialize(fstream);
                         return st;
