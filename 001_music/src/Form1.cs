@@ -58,7 +58,7 @@ namespace music
             string html = http.sendWebRequet(url);
             JObject jobj = (JObject)JsonConvert.DeserializeObject(html);
             musicList.Clear();
-            for (int i = 1; i <= pagesize - 1; i++)
+            for (int i = 0; i < jobj["data"]["lists"].Count(); i++)
             {
                 JToken jt = jobj["data"]["lists"][i];
                 musicStruc music = new musicStruc();

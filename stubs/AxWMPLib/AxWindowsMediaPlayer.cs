@@ -13,7 +13,7 @@ namespace AxWMPLib
         public string URL
         {
             get { return url; }
-            set { url = value; Text = value; }
+            set { url = value; Text = value; Invalidate(); }
         }
 
         /// <summary>The control's saved state, as the designer hands it in from the form's resources.</summary>

@@ -1,7 +1,9 @@
 using System;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 
 namespace music.Tests
 {
@@ -13,8 +15,12 @@ namespace music.Tests
             ExceptionDispatchInfo error = null;
             Thread t = new Thread(() =>
             {
+                // Mono hands an exception thrown in an event handler, Load included, to ThreadException.
+                ThreadExceptionEventHandler handler = (s, e) => { if (error == null) error = ExceptionDispatchInfo.Capture(e.Exception); };
+                Application.ThreadException += handler;
                 try { body(); }
-                catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
+                catch (Exception e) { if (error == null) error = ExceptionDispatchInfo.Capture(e); }
+                Application.ThreadException -= handler;
             });
             t.SetApartmentState(ApartmentState.STA);
             t.Start();
@@ -25,6 +31,25 @@ namespace music.Tests
         public static T Get<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+    
+        /// <summary>Runs the action and closes the message box it shows; gives the box's text.</summary>
+        public static string MessageOf(Action action)
+        {
+            string text = null;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
+                if (box == null) return;
+                text = string.Join("|", box.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Where(fi => fi.FieldType == typeof(string)).Select(fi => fi.GetValue(box)));
+                box.Close();
+            };
+            timer.Start();
+            action();
+            timer.Stop();
+            return text;
         }
     }
 }
