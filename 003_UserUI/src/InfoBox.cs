@@ -168,6 +168,7 @@ namespace UserUI
             this.rtbInfo.Size = new System.Drawing.Size(303, 251);
             this.rtbInfo.TabIndex = 1;
             this.rtbInfo.Text = "";
+            this.rtbInfo.ContextMenuStrip = this.cmsMain;
             // 
             // cmsMain
             // 
@@ -183,18 +184,21 @@ namespace UserUI
             this.tsmiCopySelect.Name = "tsmiCopySelect";
             this.tsmiCopySelect.Size = new System.Drawing.Size(148, 22);
             this.tsmiCopySelect.Text = "复制所选文本";
+            this.tsmiCopySelect.Click += new System.EventHandler(this.tsmi_Click);
             // 
             // tsmiCopyAll
             // 
             this.tsmiCopyAll.Name = "tsmiCopyAll";
             this.tsmiCopyAll.Size = new System.Drawing.Size(148, 22);
             this.tsmiCopyAll.Text = "复制所有文本";
+            this.tsmiCopyAll.Click += new System.EventHandler(this.tsmi_Click);
             // 
             // tsmiClean
             // 
             this.tsmiClean.Name = "tsmiClean";
             this.tsmiClean.Size = new System.Drawing.Size(148, 22);
             this.tsmiClean.Text = "清除所有文本";
+            this.tsmiClean.Click += new System.EventHandler(this.tsmi_Click);
             // 
             // InfoBox
             // 

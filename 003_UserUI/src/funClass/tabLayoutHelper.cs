@@ -143,7 +143,7 @@ namespace UserUI.funClass
             }
             for (int i = 0; i < rows * cols; i++)
             {
-                tab.RowStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
+                tab.RowStyles.Add(new RowStyle(SizeType.Percent, 50F));
             }
             tab.RowCount = rows;
             tab.Name = tabName;
