@@ -1,4 +1,5 @@
 using System;
+using GuiEventArgs = obroTia.MsgEventArgs;
 
 namespace Utility
 {

@@ -11,8 +11,8 @@ namespace Utility
     public partial class LException : Exception
     {
         /// <summary>
-        /// Type and Id describe the entity the exception refers to and are set only by callers,
-        /// since the constructors shown never assign them.
+        /// Type and Id describe the entity the exception refers to; the (entityType, id)
+        /// constructors set them.
         /// </summary>
         public Type EntityType { get; set; }
 

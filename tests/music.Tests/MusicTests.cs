@@ -5,6 +5,7 @@ using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using songservice;
+using Tests;
 using Xunit;
 
 namespace music.Tests

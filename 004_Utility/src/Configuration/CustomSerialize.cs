@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using Utility.CustomControl;
 using Utility.Diagnoses;
-using Utility.Extension;
-using Utility.Common;
+using Utility.Extensions;
+using Debuger = obroTia.ShowAlarm;
 
 namespace Utility.Configuration
 {

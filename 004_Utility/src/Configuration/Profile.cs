@@ -8,10 +8,8 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
-using Utility.CustomControl;
 using Utility.Diagnoses;
-using Utility.Extension;
-using Utility.Common;
+using Utility.Extensions;
 
 #endregion
 
@@ -266,9 +264,7 @@ namespace Utility.Configuration
             const string appName = "Base";
             if (value == null) value = "";
             value = value.Replace("~", "#");
-            // Lowercases the stored text, so strings do not round-trip with their case kept; for
-            // example, "Ab~c" is stored as "ab#c".
-            return WriteProfile(appName, strKey, value.ToLower(), FileName);
+            return WriteProfile(appName, strKey, value, FileName);
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Drawing;
+using Debuger = obroTia.ShowAlarm;
 
 namespace Utility.Configuration
 {

@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 
 namespace Utility.Diagnoses
 {
-    public class Logger
+    public static class Logger
     {
         /// <summary>
         /// 应用程序目录,没有加"\"
@@ -106,7 +106,7 @@ namespace Utility.Diagnoses
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void Log(Exception ex)
+        public static void Log(this Exception ex)
         {
             Trace.TraceError("{0}: {1}", DateTime.Now, ex);
 

@@ -1,6 +1,7 @@
 using System;
 using Utility.Configuration;
 using System.ComponentModel;
+using DisplayNameAttr = Utility.Configuration.UserDisplayName;
 
 namespace Utility.Files
 {

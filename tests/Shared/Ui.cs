@@ -5,7 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
-namespace music.Tests
+namespace Tests
 {
     /// <summary>Runs a test body on its own STA thread, as a window's thread, and reads a form's controls.</summary>
     static class Ui
