@@ -41,6 +41,8 @@ namespace obroTia
 
         public myForm()
         {  
+            Load += FormloadEvent;
+            FormClosing += FormcloseEvent;
         }
         /// <summary>
         /// 呼叫主畫面裡面已註冊的NavPanel內容

@@ -81,6 +81,7 @@ namespace obroTia
                 Color tempColor = backColor == true ? Color.LimeGreen : Color.Red;
                 if (defaultColor == true)
                     tempColor = Color.Transparent;
+                ctrl.BackColor = tempColor;
             }
         }
         public static void SetTextString(StatusBarPanel ctrl, string text)
