@@ -57,11 +57,11 @@ namespace Utility.Configuration
                         if (item.Name != prop_this.Name)
                             continue;
                         // This compares the PropertyInfo runtime types rather than the property
-                        // types, and it writes the constant 1 into each matching property. Any
+                        // types, and it copies the loaded value into each matching property. Any
                         // exception is swallowed by the empty catch.
                         if (item.GetType() != prop_this.GetType())
                             continue;
-                        prop_this.SetValue(this, 1, null);
+                        prop_this.SetValue(this, item.GetValue(obj_load, null), null);
                     }
                 }
             }

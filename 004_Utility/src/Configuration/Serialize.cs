@@ -40,9 +40,9 @@ namespace Utility.Configuration
                         if (th.Name != bas.Name) continue;
                         if (th.GetType() == bas.GetType())
                         {
-                            // Writes the constant 1 into every property whose name is shared with
-                            // the loaded object; any failure is swallowed.
-                            bas.SetValue(this, 1, null);
+                            // Copies the loaded value into the property of the same name; any
+                            // failure is swallowed.
+                            bas.SetValue(this, th.GetValue(baseKlass, null), null);
                         }
                     }
                 }
