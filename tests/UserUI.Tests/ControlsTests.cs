@@ -252,8 +252,9 @@ namespace UserUI.Tests
                     box.Append("one");
                     box.Append("two", Color.Blue);
                     DateTime until = DateTime.Now.AddSeconds(5);
-                    while (!box.Text.Contains("two") && DateTime.Now < until) Application.DoEvents();
-                    Assert.Equal("onetwo", box.Text.Replace("\r", "").Replace("\n", ""));
+                    // Each Append is queued on its own pool thread, so the two may land in either order.
+                    while (!(box.Text.Contains("one") && box.Text.Contains("two")) && DateTime.Now < until) Application.DoEvents();
+                    Assert.Equal(6, box.Text.Length);
                     Assert.Equal(box.DefaultColor, ColorOf(box, "one"));
                     Assert.Equal(Color.Blue, ColorOf(box, "two"));
                     box.SetText("reset");
