@@ -32,7 +32,7 @@ namespace Tests
         {
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
-    
+
         /// <summary>Runs the action and closes the message box it shows; gives the box's text.</summary>
         public static string MessageOf(Action action)
         {
@@ -50,6 +50,20 @@ namespace Tests
             action();
             timer.Stop();
             return text;
+        }
+
+        /// <summary>Runs the action and answers the modal dialog it shows with the given result.</summary>
+        public static void AnswerDialog(Action action, DialogResult answer)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (dialog != null) dialog.DialogResult = answer;
+            };
+            timer.Start();
+            action();
+            timer.Stop();
         }
     }
 }

@@ -241,6 +241,44 @@ namespace Utility.Tests
             Assert.False(Configurator.SettingsToProperties(store, b, "Other"));
         }
 
+        public class Ordered
+        {
+            [Editor.PropertyOrder(2)] public int B { get; set; }
+            [Editor.PropertyOrder(1)] public int Z { get; set; }
+            public int A { get; set; }
+        }
+
+        [Fact]
+        public void ConvertersAndEditorsShapePropertyGridValues()
+        {
+            var endPoint = new TypeConvert.IPEndPointConverter();
+            TypeConvert.PGIPEndPoint ep = (TypeConvert.PGIPEndPoint)endPoint.ConvertFrom("192.168.1.5:502");
+            Assert.Equal("192.168.1.5:502", endPoint.ConvertTo(ep, typeof(string)));
+            Assert.ThrowsAny<Exception>(() => endPoint.ConvertFrom("10.0.0.1:70000"));
+            Assert.Equal("?", endPoint.ConvertTo("x", typeof(string)));
+            Assert.Equal("10.0.0.1", new TypeConvert.IPConverter().ConvertFrom("10.0.0.1"));
+            Assert.ThrowsAny<Exception>(() => new TypeConvert.ZeroTo65535Converter().ConvertFrom("65536"));
+            Assert.Equal(255, new TypeConvert.OneTo256Converter().ConvertFrom("300"));
+            Assert.Equal(1, new TypeConvert.OneTo256Converter().ConvertFrom("-4"));
+            Assert.ThrowsAny<Exception>(() => new TypeConvert.OneTo256DoubleConverter().ConvertFrom("256.5"));
+            Assert.Equal(System.Drawing.Color.Red, new TypeConvert.ColorConverter().ConvertFrom("NamedColor:Red"));
+            Assert.Equal(System.Drawing.Color.FromArgb(255, 1, 2, 3), new TypeConvert.ColorConverter().ConvertFrom("ArgbColor:255:1:2:3"));
+            Assert.Equal("NamedColor:Blue", new Serialize().SerializeColor(System.Drawing.Color.Blue));
+            Assert.Equal(3, new TypeConvert.FileNameConverter().GetStandardValues(null).Count);
+
+            Assert.Equal(new[] { "A", "Z", "B" }, new Editor.PropertySorter().GetProperties(null, new Ordered(), null).Cast<PropertyDescriptor>().Select(p => p.Name));
+            DeleteFileArge arge = new DeleteFileArge { FilePath = "/d" };
+            Assert.StartsWith("System To Delete /d", (string)new CustomConverter().ConvertTo(arge, typeof(string)));
+            Assert.Equal("/d", new CustomCollectionConverter().ConvertTo(arge, typeof(string)));
+
+            Ui.Run(() =>
+            {
+                object edited = null;
+                Ui.AnswerDialog(() => edited = new Editor.UIOpenTypeEidtor().EditValue(null, null, "keep.txt"), DialogResult.Cancel);
+                Assert.Equal("keep.txt", edited);
+            });
+        }
+
         [Fact]
         public void ConfiguratorReportsChangedSettings()
         {

@@ -47,6 +47,25 @@ namespace Utility.Tests
         }
 
         [Fact]
+        public void DeleteFilesRunsInTheBackgroundOnlyAtTheGivenHours()
+        {
+            string early = Old("early.csv", 10);
+            DeleteFileArge arge = new DeleteFileArge { FilePath = dir, LatestTime = 7, DeleteMinSpace = ushort.MaxValue, DeleteMaxSpace = ushort.MaxValue, IntervalMinute = 0 };
+            arge.TrigTime = ((DateTime.Now.Hour + 1) % 24).ToString();
+            DeleteFiles deleter = new DeleteFiles(false);
+            deleter.SetConfig(arge);
+            deleter.Start();
+            System.Threading.Thread.Sleep(500);
+            Assert.True(File.Exists(early));
+            arge.TrigTime = "3," + DateTime.Now.Hour;
+            deleter.SetConfig(arge);
+            DateTime until = DateTime.Now.AddSeconds(5);
+            while (File.Exists(early) && DateTime.Now < until) System.Threading.Thread.Sleep(50);
+            deleter.SetConfig(new DeleteFileArge { Enable = false });
+            Assert.False(File.Exists(early));
+        }
+
+        [Fact]
         public void TxtFileRotatesAfterMaxLines()
         {
             string path = Path.Combine(dir, "logs", "log.txt");

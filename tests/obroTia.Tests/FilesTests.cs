@@ -73,6 +73,26 @@ namespace obroTia.Tests
         }
 
         [Fact]
+        public void PickersReturnTheChosenFolderOrFile()
+        {
+            string file = Path.Combine(dir, "pick.txt");
+            File.WriteAllText(file, "x");
+            Ui.Run(() =>
+            {
+                string picked = null;
+                Ui.AnswerDialog(() => picked = FileBase.SetFolderPath(dir), DialogResult.OK);
+                Assert.Equal(dir, picked);
+                Ui.AnswerDialog(() => picked = FileBase.SetFolderPath(dir), DialogResult.Cancel);
+                Assert.Equal("", picked);
+                Ui.AnswerDialog(() => picked = FileBase.OpenAndSetFilePath(file, false), DialogResult.OK);
+                Assert.Equal(file, picked);
+                Ui.AnswerDialog(() => picked = FileBase.OpenAndSetFilePath(dir, false), DialogResult.Cancel);
+                Assert.Equal(dir + "\\temp.txt", picked);
+            });
+            Assert.Empty(shown.Reports);
+        }
+
+        [Fact]
         public void TextLinesWriteAppendAndReadBack()
         {
             string path = Path.Combine(dir, "line.txt");
