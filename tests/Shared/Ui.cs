@@ -65,5 +65,22 @@ namespace Tests
             action();
             timer.Stop();
         }
+    
+        /// <summary>Keeps pumping this thread's messages until done holds, five seconds at most.</summary>
+        public static void WaitFor(Func<bool> done)
+        {
+            DateTime until = DateTime.Now.AddSeconds(5);
+            while (!done() && DateTime.Now < until)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>Raises a control's protected On... event method, as the mouse or keyboard would.</summary>
+        public static void Raise(Control c, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+        }
     }
 }

@@ -23,10 +23,6 @@ namespace UserUI.Tests
             }
         }
 
-        static void Raise(Control c, string method, EventArgs e)
-        {
-            c.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
-        }
 
         static Form Host(params Control[] controls)
         {
@@ -58,13 +54,13 @@ namespace UserUI.Tests
                 using (Host(b, c))
                 {
                     Assert.Equal(Color.Red.ToArgb(), Centre(b).ToArgb());
-                    Raise(b, "OnMouseEnter", EventArgs.Empty);
+                    Ui.Raise(b, "OnMouseEnter", EventArgs.Empty);
                     Assert.Equal(Color.Blue.ToArgb(), Centre(b).ToArgb());
-                    Raise(b, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    Ui.Raise(b, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                     Assert.Equal(Color.Lime.ToArgb(), Centre(b).ToArgb());
 
                     Assert.Equal(Color.Red.ToArgb(), Centre(c).ToArgb());
-                    Raise(c, "OnMouseEnter", EventArgs.Empty);
+                    Ui.Raise(c, "OnMouseEnter", EventArgs.Empty);
                     Assert.Equal(Color.Blue.ToArgb(), Centre(c).ToArgb());
 
                     Bitmap red = new Bitmap(80, 40);
@@ -99,8 +95,7 @@ namespace UserUI.Tests
                     int clicks = 0;
                     sb.UI_Click += (o, e) => clicks++;
                     Ui.Get<Button>(sb, "cbtnName").PerformClick();
-                    DateTime until = DateTime.Now.AddSeconds(5);
-                    while (clicks == 0 && DateTime.Now < until) Application.DoEvents();
+                    Ui.WaitFor(() => clicks > 0);
                     Assert.Equal(1, clicks);
                 }
             });
@@ -144,7 +139,7 @@ namespace UserUI.Tests
                 pc = box.txtData.PasswordChar;
                 ic = box.Icon;
                 box.txtData.Text = typed;
-                Raise(box.txtData, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                Ui.Raise(box.txtData, "OnKeyDown", new KeyEventArgs(Keys.Return));
             };
             t.Start();
             string result = InputBox.ShowInputBox("Title", "default", "help", password);
@@ -226,8 +221,7 @@ namespace UserUI.Tests
                     Assert.Equal("WAIT", status.Text);
 
                     uTextBox log = Ui.Get<uTextBox>(ui, "txtThick");
-                    DateTime until = DateTime.Now.AddSeconds(5);
-                    while (!log.Text.Contains("1.2001") && DateTime.Now < until) Application.DoEvents();
+                    Ui.WaitFor(() => log.Text.Contains("1.2001"));
                     Assert.Contains("1.2000", log.Text);
                     Assert.Contains("1.2001", log.Text);
                     Assert.Equal(Color.Red, ColorOf(log, "1.2001"));
@@ -251,15 +245,13 @@ namespace UserUI.Tests
                 {
                     box.Append("one");
                     box.Append("two", Color.Blue);
-                    DateTime until = DateTime.Now.AddSeconds(5);
                     // Each Append is queued on its own pool thread, so the two may land in either order.
-                    while (!(box.Text.Contains("one") && box.Text.Contains("two")) && DateTime.Now < until) Application.DoEvents();
+                    Ui.WaitFor(() => box.Text.Contains("one") && box.Text.Contains("two"));
                     Assert.Equal(6, box.Text.Length);
                     Assert.Equal(box.DefaultColor, ColorOf(box, "one"));
                     Assert.Equal(Color.Blue, ColorOf(box, "two"));
                     box.SetText("reset");
-                    until = DateTime.Now.AddSeconds(5);
-                    while (box.Text != "reset" && DateTime.Now < until) Application.DoEvents();
+                    Ui.WaitFor(() => box.Text == "reset");
                     Assert.Equal("reset", box.Text);
                 }
             });

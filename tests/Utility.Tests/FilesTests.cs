@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using Tests;
 using Utility.Files;
 using Xunit;
 
@@ -59,8 +60,7 @@ namespace Utility.Tests
             Assert.True(File.Exists(early));
             arge.TrigTime = "3," + DateTime.Now.Hour;
             deleter.SetConfig(arge);
-            DateTime until = DateTime.Now.AddSeconds(5);
-            while (File.Exists(early) && DateTime.Now < until) System.Threading.Thread.Sleep(50);
+            Ui.WaitFor(() => !File.Exists(early));
             deleter.SetConfig(new DeleteFileArge { Enable = false });
             Assert.False(File.Exists(early));
         }

@@ -55,8 +55,7 @@ namespace Utility.Tests
             pool.QueueUserWorkItem(o => { throw new Exception("ignored"); });
             Assert.True(done.Wait(5000));
             Assert.Equal(210, sum);
-            DateTime until = DateTime.Now.AddSeconds(5);
-            while ((pool.WaitingCallbacks > 0 || pool.ActiveThreads > 0) && DateTime.Now < until) Thread.Sleep(10);
+            Ui.WaitFor(() => pool.WaitingCallbacks == 0 && pool.ActiveThreads == 0);
             Assert.Equal(0, pool.WaitingCallbacks);
             bool after = false;
             ManualResetEventSlim ran = new ManualResetEventSlim();
@@ -171,34 +170,30 @@ namespace Utility.Tests
                     f.Controls.Add(b);
                     f.Show();
                     new ControlMove(b);
-                    Raise(b, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-                    Raise(b, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 25, 15, 0));
-                    Raise(b, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 25, 15, 0));
+                    Ui.Raise(b, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    Ui.Raise(b, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 25, 15, 0));
+                    Ui.Raise(b, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 25, 15, 0));
                     Assert.Equal(new Point(70, 60), b.Location);
-                    Raise(b, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-                    Raise(b, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 500, 5, 0));
+                    Ui.Raise(b, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    Ui.Raise(b, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 500, 5, 0));
                     Assert.Equal(300 - 60, b.Left);
-                    Raise(b, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    Ui.Raise(b, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                     TextBox keys = f.Controls.OfType<TextBox>().Single();
-                    Raise(keys, "OnKeyDown", new KeyEventArgs(Keys.Left));
+                    Ui.Raise(keys, "OnKeyDown", new KeyEventArgs(Keys.Left));
                     Assert.Equal(300 - 60 - 1, b.Left);
 
                     Label corner = f.Controls.OfType<Label>().Single(l => l.TabIndex == 4);
-                    Raise(corner, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-                    Raise(corner, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 20, 10, 0));
+                    Ui.Raise(corner, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    Ui.Raise(corner, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 20, 10, 0));
                     Assert.Equal(new Size(80, 40), b.Size);
-                    Raise(corner, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0));
+                    Ui.Raise(corner, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0));
 
-                    Raise(keys, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                    Ui.Raise(keys, "OnKeyDown", new KeyEventArgs(Keys.Delete));
                     Assert.DoesNotContain(b, f.Controls.Cast<Control>());
                 }
             });
         }
 
-        static void Raise(Control c, string method, EventArgs e)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
-        }
 
         class Calculator
         {

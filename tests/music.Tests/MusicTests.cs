@@ -47,8 +47,7 @@ namespace music.Tests
         static void ClickItem(Form1 f, int index)
         {
             List(f).SelectedIndex = index;
-            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(List(f), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+            Ui.Raise(List(f), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
         }
 
         [Fact]

@@ -62,8 +62,7 @@ namespace obroTia.Tests
             Directory.CreateDirectory(folder);
             string log = "/tmp/shell-stub.log";
             Assert.True(FileBase.OpenFolder(Path.Combine(folder, "report.csv")));
-            DateTime until = DateTime.Now.AddSeconds(5);
-            while (!(File.Exists(log) && File.ReadAllText(log).Contains("explorer.exe " + folder)) && DateTime.Now < until) Thread.Sleep(50);
+            Ui.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("explorer.exe " + folder));
             Assert.Contains("explorer.exe " + folder, File.ReadAllText(log));
             Assert.False(FileBase.OpenFolder(folder + "-missing"));
             Assert.Equal(new[] { "alarm:系统不存在该路径!" }, shown.Reports);
