@@ -27,8 +27,7 @@ namespace Utility.Configuration
                 }
                 else
                 {
-                    int end = start + 1;
-                    while (end < lines.Count && !IsSection(lines[end])) end++;
+                    int end = SectionEnd(lines, start);
                     int at = FindKey(lines, start + 1, end, key);
                     if (at >= 0) lines[at] = key + "=" + value;
                     else
@@ -58,9 +57,7 @@ namespace Utility.Configuration
                 int start = FindSection(lines, section);
                 if (start >= 0)
                 {
-                    int end = start + 1;
-                    while (end < lines.Count && !IsSection(lines[end])) end++;
-                    int at = FindKey(lines, start + 1, end, key);
+                    int at = FindKey(lines, start + 1, SectionEnd(lines, start), key);
                     if (at >= 0) value = lines[at].Substring(lines[at].IndexOf('=') + 1).Trim();
                 }
             }
@@ -78,6 +75,16 @@ namespace Utility.Configuration
         private static int FindSection(List<string> lines, string section)
         {
             return lines.FindIndex(l => IsSection(l) && string.Equals(l.Trim().Trim('[', ']').Trim(), section, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// 节 start 之后下一个节头的行号（没有则为行数）。
+        /// </summary>
+        private static int SectionEnd(List<string> lines, int start)
+        {
+            int end = start + 1;
+            while (end < lines.Count && !IsSection(lines[end])) end++;
+            return end;
         }
 
         private static int FindKey(List<string> lines, int from, int to, string key)
