@@ -226,7 +226,7 @@ namespace music
                 hasClecked = true;
                 break;
             }
-            if (!Directory.Exists(savePath))
+            if (savePath.Length > 0 && !Directory.Exists(savePath))
             {
                 Directory.CreateDirectory(savePath);
             }

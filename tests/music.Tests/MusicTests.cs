@@ -101,7 +101,7 @@ namespace music.Tests
         }
 
         [Fact]
-        public void DownloadSavesPlayedSongAndFailsForNeverPlayed()
+        public void DownloadSavesPlayedSongFailsForNeverPlayedAndSkipsEmptyFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "music-dl-" + Guid.NewGuid().ToString("N"), "sub");
             Ui.Run(() =>
@@ -111,6 +111,8 @@ namespace music.Tests
                     Search(f, "rain");
                     List(f).SelectedIndex = 0;
                     List(f).SetItemChecked(0, true);
+                    Ui.Get<TextBox>(f, "tbMusicDownPath").Text = "";
+                    Assert.Null(Ui.MessageOf(() => Ui.Get<Button>(f, "btnDownSelectMusic").PerformClick()));
                     Ui.Get<TextBox>(f, "tbMusicDownPath").Text = folder;
                     Assert.Contains("Evening Rain 下载失败", Ui.MessageOf(() => Ui.Get<Button>(f, "btnDownSelectMusic").PerformClick()));
 
