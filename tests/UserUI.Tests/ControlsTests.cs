@@ -126,7 +126,7 @@ namespace UserUI.Tests
             });
         }
 
-        static string Answer(string typed, bool password, out char passwordChar, out Icon icon)
+        static string Answer(string typed, Keys key, bool password, out char passwordChar, out Icon icon)
         {
             char pc = '\0';
             Icon ic = null;
@@ -139,7 +139,7 @@ namespace UserUI.Tests
                 pc = box.txtData.PasswordChar;
                 ic = box.Icon;
                 box.txtData.Text = typed;
-                Ui.Raise(box.txtData, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                Ui.Raise(box.txtData, "OnKeyDown", new KeyEventArgs(key));
             };
             t.Start();
             string result = InputBox.ShowInputBox("Title", "default", "help", password);
@@ -149,16 +149,17 @@ namespace UserUI.Tests
         }
 
         [Fact]
-        public void InputBoxReturnsTypedTextAndMasksPasswords()
+        public void InputBoxReturnsTypedTextOrEmptyOnEscAndMasksPasswords()
         {
             Ui.Run(() =>
             {
                 char pc;
                 Icon icon;
-                Assert.Equal("hello", Answer("hello", false, out pc, out icon));
+                Assert.Equal("hello", Answer("hello", Keys.Return, false, out pc, out icon));
                 Assert.Equal('\0', pc);
                 Assert.Equal(16, icon.Width);
-                Assert.Equal("s3cret", Answer("s3cret", true, out pc, out icon));
+                Assert.Equal("", Answer("draft", Keys.Escape, false, out pc, out icon));
+                Assert.Equal("s3cret", Answer("s3cret", Keys.Return, true, out pc, out icon));
                 Assert.Equal('*', pc);
             });
         }

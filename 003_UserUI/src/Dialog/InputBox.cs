@@ -90,8 +90,8 @@ namespace UserUI.Dialog
         }
 
         /// <summary>
-        /// Enter and Esc both just close the form. ShowInputBox then returns whatever txtData
-        /// holds.
+        /// Enter closes the form and ShowInputBox returns whatever txtData holds; Esc empties
+        /// txtData first, so a cancel returns an empty string.
         /// </summary>
         private void txtData_KeyDown(System.Object sender, System.Windows.Forms.KeyEventArgs e)
         {
@@ -101,6 +101,7 @@ namespace UserUI.Dialog
             }
             else if (e.KeyCode == Keys.Escape)
             {
+                txtData.Text = String.Empty;
                 Close();
             }
         }
