@@ -213,19 +213,19 @@ namespace Utility
                         // With Left 100 and Width 50, nX is at most 140.
                         nX = (_location_X + e.X) < (_location_X + _size_Width - diameter) ? (_location_X + e.X) : (_location_X + _size_Width - diameter);
                         nY = (_location_Y + e.Y) < (_location_Y + _size_Height - diameter) ? (_location_Y + e.Y) : (_location_Y + _size_Height - diameter);
-                        nWidth = _location_X + _size_Width - _moveControl.Left;
-                        nHeight = _location_Y + _size_Height - _moveControl.Top;
+                        nWidth = _location_X + _size_Width - nX;
+                        nHeight = _location_Y + _size_Height - nY;
                         break;
                     case 1:
                         nY = (_location_Y + e.Y) < (_location_Y + _size_Height - diameter) ? (_location_Y + e.Y) : (_location_Y + _size_Height - diameter);
-                        nHeight = _location_Y + _size_Height - _moveControl.Top;
+                        nHeight = _location_Y + _size_Height - nY;
                         break;
                     case 2:
                         // A right or bottom edge moves with the pointer but keeps at least
                         // diameter (10) pixels. With Width 50 and e.X -45, the width is 10.
                         nWidth = ((_size_Width + e.X) > diameter) ? (_size_Width + e.X) : diameter;
                         nY = (_location_Y + e.Y) < (_location_Y + _size_Height - diameter) ? (_location_Y + e.Y) : (_location_Y + _size_Height - diameter);
-                        nHeight = _location_Y + _size_Height - _moveControl.Top;
+                        nHeight = _location_Y + _size_Height - nY;
                         break;
                     case 3:
                         nWidth = ((_size_Width + e.X) > diameter) ? (_size_Width + e.X) : diameter;
@@ -239,12 +239,12 @@ namespace Utility
                         break;
                     case 6:
                         nX = (_location_X + e.X) < (_location_X + _size_Width - diameter) ? (_location_X + e.X) : (_location_X + _size_Width - diameter);
-                        nWidth = _location_X + _size_Width - _moveControl.Left;
+                        nWidth = _location_X + _size_Width - nX;
                         nHeight = ((_size_Height + e.Y) > diameter) ? (_size_Height + e.Y) : diameter;
                         break;
                     case 7:
                         nX = (_location_X + e.X) < (_location_X + _size_Width - diameter) ? (_location_X + e.X) : (_location_X + _size_Width - diameter);
-                        nWidth = _location_X + _size_Width - _moveControl.Left;
+                        nWidth = _location_X + _size_Width - nX;
                         break;
                 }
                 // Only the left and top edges are clamped, to 0.

@@ -188,6 +188,13 @@ namespace Utility.Tests
                     Assert.Equal(new Size(80, 40), b.Size);
                     Ui.Raise(corner, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0));
 
+                    Rectangle before = b.Bounds;
+                    Label topLeft = f.Controls.OfType<Label>().Single(l => l.TabIndex == 0);
+                    Ui.Raise(topLeft, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    Ui.Raise(topLeft, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, -10, -20, 0));
+                    Assert.Equal(Rectangle.FromLTRB(before.Left - 10, before.Top - 20, before.Right, before.Bottom), b.Bounds);
+                    Ui.Raise(topLeft, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, -10, -20, 0));
+
                     Ui.Raise(keys, "OnKeyDown", new KeyEventArgs(Keys.Delete));
                     Assert.DoesNotContain(b, f.Controls.Cast<Control>());
                 }
