@@ -127,10 +127,18 @@ namespace Utility.Tests
         }
 
         [Fact]
-        public void HardDiskInfoWorksOutUsedSpace()
+        public void HardDiskInfoWorksOutUsedSpaceAndSystemDrive()
         {
-            HardDiskInfo info = new HardDiskInfo { SumSpace = 100, FreeSpace = 30 };
+            HardDiskInfo info = new HardDiskInfo { SumSpace = 100, FreeSpace = 30, PartitionName = "C:\\" };
             Assert.Equal(70, info.UseSpace);
+            Environment.SetEnvironmentVariable("SystemDrive", "C:");
+            try
+            {
+                Assert.True(info.IsPrimary);
+                info.PartitionName = "D:\\";
+                Assert.False(info.IsPrimary);
+            }
+            finally { Environment.SetEnvironmentVariable("SystemDrive", null); }
         }
     }
 }

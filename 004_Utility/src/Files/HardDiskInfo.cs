@@ -19,11 +19,10 @@ namespace Utility.Files
         { 
             get 
             {
-                // SystemDrive is usually like "C:"; Remove(2) keeps the first two characters so a
-                // value with a trailing backslash still matches a PartitionName such as "C:". A
-                // value shorter than two characters makes Remove throw.
+                // SystemDrive is usually like "C:" and PartitionName like "C:\"; both are compared
+                // without a trailing backslash.
                 string root = Environment.GetEnvironmentVariable("SystemDrive");
-                return root != null && root.Remove(2) == PartitionName;
+                return root != null && root.TrimEnd('\\') == PartitionName?.TrimEnd('\\');
             }
         }
         /// <summary>
