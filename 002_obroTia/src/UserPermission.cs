@@ -40,7 +40,7 @@ namespace obroTia
                             {
                                 if (++count > 20)
                                 {
-                                    levelUpdateEvent(userDict[getActiveUserName()].userLevel);
+                                    if (getActiveUserName().Length > 0) levelUpdateEvent(userDict[getActiveUserName()].userLevel);
                                     break;
                                 }
                             }

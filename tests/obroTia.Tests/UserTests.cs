@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Diagnostics;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Threading;
 using System.Windows.Forms;
 using Tests;
 using Xunit;
@@ -59,6 +63,45 @@ namespace obroTia.Tests
             var saved = (Dictionary<string, UserPermission.userinfo>)Serialize.FileDeSerialize(File_);
             Assert.True(saved[su].isActive);
             Assert.False(saved.ContainsKey(ad));
+        }
+
+        /// <summary>A new instance over a saved user list; its watcher thread reports the active user's level to a new subscriber.</summary>
+        public static List<Level> WatchLevel(bool active)
+        {
+            string name = "users" + Guid.NewGuid().ToString("N");
+            Serialize.FileSerialize(AppDomain.CurrentDomain.BaseDirectory + name, new Dictionary<string, UserPermission.userinfo>
+            {
+                { "ann", new UserPermission.userinfo { userLevel = Level.管理员, isActive = active, password = "pass01" } }
+            });
+            UserPermission saved = (UserPermission)Activator.CreateInstance(typeof(UserPermission), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { name }, null);
+            List<Level> raised = new List<Level>();
+            saved.levelUpdateEvent += l => raised.Add(l);
+            Thread.Sleep(1000);
+            return raised;
+        }
+
+        /// <summary>Without an active user, WatchLevel runs in a program of its own (exit code: levels raised): the
+        /// test host keeps an exception on another thread from ending it, a started program does not.</summary>
+        [Fact]
+        public void LevelWatcherReportsActiveUserAndNothingWithoutOne()
+        {
+            Assert.Equal(Level.管理员, Assert.Single(WatchLevel(true)));
+            string dir = AppDomain.CurrentDomain.BaseDirectory, probe = "WatchProbe" + id;
+            AssemblyBuilder asm = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(probe), AssemblyBuilderAccess.Save, dir);
+            TypeBuilder type = asm.DefineDynamicModule(probe, probe + ".exe").DefineType("Program");
+            MethodBuilder main = type.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), Type.EmptyTypes);
+            ILGenerator il = main.GetILGenerator();
+            il.Emit(OpCodes.Ldc_I4_0);
+            il.Emit(OpCodes.Call, typeof(UserTests).GetMethod("WatchLevel"));
+            il.Emit(OpCodes.Callvirt, typeof(List<Level>).GetProperty("Count").GetGetMethod());
+            il.Emit(OpCodes.Ret);
+            type.CreateType();
+            asm.SetEntryPoint(main);
+            asm.Save(probe + ".exe");
+            Process run = Process.Start(new ProcessStartInfo("mono", Path.Combine(dir, probe + ".exe")) { UseShellExecute = false, RedirectStandardError = true });
+            string error = run.StandardError.ReadToEnd();
+            run.WaitForExit();
+            Assert.True(run.ExitCode == 0, error);
         }
 
         [Fact]
