@@ -381,9 +381,10 @@ namespace obroTia {
         /// </summary>
         public void deSerializeFromDisk() {
             try {
-                // If the file does not hold a DataSet, the "as" cast leaves dataset null.
+                // With nothing saved (a new or empty file) or a file that does not hold a DataSet,
+                // the tables in memory stay as they were.
                 dataset = Serialize.FileDeSerialize(AppDomain.CurrentDomain.BaseDirectory + dataset.DataSetName)
-                    as DataSet;
+                    as DataSet ?? dataset;
             } catch (Exception ex) {
                 throw new ArgumentException(ex.Message);
             }
@@ -1256,9 +1257,8 @@ namespace obroTia {
                     eqflag = true;//初始化，防止第一个比较结果不为true
 
                     for (int i = 0; i < ary1.Count; i++) {
-                        // Cells are matched by substring, so "12" counts as existing when a cell
-                        // holds "123".
-                        if (!s.ItemArray[i].ToString().Contains(dataAry[i])) {
+                        // Each cell must equal the given value; "12" does not match a cell "123".
+                        if (!s.ItemArray[i].ToString().Equals(dataAry[i])) {
                             eqflag = false;//如果有任何一个比较的值不同就退出比较循环
                             break;
                         }

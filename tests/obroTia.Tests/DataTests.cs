@@ -61,7 +61,8 @@ namespace obroTia.Tests
             Assert.Equal(0, ds.returnDataTable("people").Rows.Count);
             ds.createTable("pairs", "a,b", "String,Int");
             Assert.ThrowsAny<Exception>(() => ds.appendRowData("pairs", "x,1,2"));
-            ds.appendRowData("pairs", "x,1");
+            ds.appendRowData("pairs", "xy,12");
+            ds.appendRowData("pairs", "x,1", -1, true);
             Assert.Throws<ArgumentException>(() => ds.appendRowData("pairs", "x,1", -1, true));
             Assert.Throws<ArgumentException>(() => ds.getIndexByColName("pairs", "c"));
             Assert.Equal(3, ds.getTotalPage(25, 10));
@@ -69,7 +70,7 @@ namespace obroTia.Tests
         }
 
         [Fact]
-        public void DataSetHelperWritesCsvAndSavesToDisk()
+        public void DataSetHelperWritesCsvSavesToDiskAndLoadsNothingSaved()
         {
             dataSetHelper ds = People();
             string csv = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
@@ -79,6 +80,8 @@ namespace obroTia.Tests
             Assert.Equal("\"Lee, Jr.\",40", lines[3]);
 
             ds = People();
+            ds.deSerializeFromDisk();
+            Assert.Equal(3, ds.returnDataTable("people").Rows.Count);
             ds.SerializeToDisk();
             ds.clearDataset();
             ds.deSerializeFromDisk();
