@@ -86,19 +86,14 @@ namespace obroTia.Tests
         public void LevelWatcherReportsActiveUserAndNothingWithoutOne()
         {
             Assert.Equal(Level.管理员, Assert.Single(WatchLevel(true)));
-            string dir = AppDomain.CurrentDomain.BaseDirectory, probe = "WatchProbe" + id;
-            AssemblyBuilder asm = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(probe), AssemblyBuilderAccess.Save, dir);
-            TypeBuilder type = asm.DefineDynamicModule(probe, probe + ".exe").DefineType("Program");
-            MethodBuilder main = type.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), Type.EmptyTypes);
-            ILGenerator il = main.GetILGenerator();
-            il.Emit(OpCodes.Ldc_I4_0);
-            il.Emit(OpCodes.Call, typeof(UserTests).GetMethod("WatchLevel"));
-            il.Emit(OpCodes.Callvirt, typeof(List<Level>).GetProperty("Count").GetGetMethod());
-            il.Emit(OpCodes.Ret);
-            type.CreateType();
-            asm.SetEntryPoint(main);
-            asm.Save(probe + ".exe");
-            Process run = Process.Start(new ProcessStartInfo("mono", Path.Combine(dir, probe + ".exe")) { UseShellExecute = false, RedirectStandardError = true });
+            string probe = WindowsStandInTests.EmitProgram(AppDomain.CurrentDomain.BaseDirectory, "WatchProbe" + id, typeof(int), il =>
+            {
+                il.Emit(OpCodes.Ldc_I4_0);
+                il.Emit(OpCodes.Call, typeof(UserTests).GetMethod("WatchLevel"));
+                il.Emit(OpCodes.Callvirt, typeof(List<Level>).GetProperty("Count").GetGetMethod());
+                il.Emit(OpCodes.Ret);
+            });
+            Process run = Process.Start(new ProcessStartInfo("mono", probe) { UseShellExecute = false, RedirectStandardError = true });
             string error = run.StandardError.ReadToEnd();
             run.WaitForExit();
             Assert.True(run.ExitCode == 0, error);

@@ -19,14 +19,20 @@ namespace obroTia.Tests
             if (Assembly.GetEntryAssembly() != null) return;
             string dir = Path.Combine(Path.GetTempPath(), "entry-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            AssemblyBuilder asm = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("SingletonProbe"), AssemblyBuilderAccess.Save, dir);
-            TypeBuilder type = asm.DefineDynamicModule("SingletonProbe", "SingletonProbe.exe").DefineType("Program");
-            MethodBuilder main = type.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(void), Type.EmptyTypes);
-            main.GetILGenerator().Emit(OpCodes.Ret);
+            AppDomain.CurrentDomain.ExecuteAssembly(EmitProgram(dir, "SingletonProbe", typeof(void), il => il.Emit(OpCodes.Ret)));
+        }
+
+        /// <summary>Saves a program into dir whose Main is written by body; gives the program's path.</summary>
+        internal static string EmitProgram(string dir, string name, Type returns, Action<ILGenerator> body)
+        {
+            AssemblyBuilder asm = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(name), AssemblyBuilderAccess.Save, dir);
+            TypeBuilder type = asm.DefineDynamicModule(name, name + ".exe").DefineType("Program");
+            MethodBuilder main = type.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, returns, Type.EmptyTypes);
+            body(main.GetILGenerator());
             type.CreateType();
             asm.SetEntryPoint(main);
-            asm.Save("SingletonProbe.exe");
-            AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(dir, "SingletonProbe.exe"));
+            asm.Save(name + ".exe");
+            return Path.Combine(dir, name + ".exe");
         }
 
         [Fact]
