@@ -132,7 +132,7 @@ namespace music
         }
         /// <summary>
         /// Each item is "SongName,FileHash". The click and download handlers split on ',' and take
-        /// index 1 as the hash, so this format must match them.
+        /// the last part as the hash, so a name holding a comma still finds its song.
         /// </summary>
         private List<string> getMusicItems()
         {
@@ -163,7 +163,7 @@ namespace music
             string str = Convert.ToString(cb.SelectedItem);
             if (str.Length > 0)
             {
-                playerMusicByid(str.Split(',')[1]);
+                playerMusicByid(str.Split(',').Last());
             }
         }
         #region  保存  读取  UI 数据
@@ -234,14 +234,14 @@ namespace music
             if (Directory.Exists(savePath) && musicItem.Length > 0 && hasClecked)
             {
                 config.savePath = savePath;
-                string hash = musicItem.Split(',')[1];
+                string hash = musicItem.Split(',').Last();
                 foreach (var item in musicList)
                 {
                     // play_url is only set once the song has been clicked. Entries straight from a
                     // search have it null.
                     if (item.FileHash == hash)
                     {
-                        bool succ = http.Download(item.play_url, config.savePath + "\\" + toFileName(config.songname) + ".mp3");
+                        bool succ = http.Download(item.play_url, config.savePath + "\\" + toFileName(item.SongName) + ".mp3");
                         if (succ) MessageBox.Show(item.SongName + " 下载完成！");
                         else MessageBox.Show(item.SongName + " 下载失败！");
                         break;

@@ -119,10 +119,21 @@ namespace music.Tests
                     ClickItem(f, 0);
                     Ui.Get<TextBox>(f, "tbMusicDownPath").Text = folder;
                     Assert.Contains("Evening Rain 下载完成", Ui.MessageOf(() => Ui.Get<Button>(f, "btnDownSelectMusic").PerformClick()));
+
+                    // The file takes the name of the song downloaded, not of the song played last.
+                    Search(f, "light");
+                    ClickItem(f, 0);
+                    ClickItem(f, 1);
+                    List(f).SelectedIndex = 0;
+                    List(f).SetItemChecked(0, true);
+                    Ui.Get<TextBox>(f, "tbMusicDownPath").Text = folder;
+                    Assert.Contains("Light Blue 下载完成", Ui.MessageOf(() => Ui.Get<Button>(f, "btnDownSelectMusic").PerformClick()));
                     f.Close();
                 }
             });
             Assert.Equal(File.ReadAllBytes(Path.Combine(Dir, "catalogue", "Evening Rain.mp3")), File.ReadAllBytes(Path.Combine(folder, "Evening Rain.mp3")));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(Dir, "catalogue", "Light Blue.mp3")), File.ReadAllBytes(Path.Combine(folder, "Light Blue.mp3")));
+            Assert.False(File.Exists(Path.Combine(folder, "Morning Light.mp3")));
         }
 
         [Fact]
