@@ -149,7 +149,7 @@ namespace obroTia
             {
                 txtbuff = string.Format("{0},{1}", txtbuff, data.ToString("0.0000"));
             }
-            txtbuff = txtbuff.Remove(0, 1);
+            if (txtbuff.Length > 0) txtbuff = txtbuff.Remove(0, 1);
             return SaveDataToCsvFile(directoryPath, txtbuff);
         }
         public static bool SaveDataToCsvFile(string directoryPath, int[] content, double multiple = 1.0, int digits = 0)
@@ -165,7 +165,7 @@ namespace obroTia
                 double result = Math.Round(rawData * multiple, digits);
                 txtbuff = string.Format("{0},{1}", txtbuff, result.ToString(digitsFormat));
             }
-            txtbuff = txtbuff.Remove(0, 1);
+            if (txtbuff.Length > 0) txtbuff = txtbuff.Remove(0, 1);
             return SaveDataToCsvFile(directoryPath, txtbuff);
         }
         private static string DigitsToStringFormat(int digits)
@@ -185,7 +185,7 @@ namespace obroTia
             {
                 txtbuff = string.Format("{0},{1}", txtbuff, data.ToString("0.0000"));
             }
-            txtbuff = txtbuff.Remove(0, 1);
+            if (txtbuff.Length > 0) txtbuff = txtbuff.Remove(0, 1);
             return SaveDataToCsvFile(directoryPath, txtbuff);
         }
         public static bool CopyTextToClipboard(string text)
@@ -212,11 +212,13 @@ namespace obroTia
         /// </summary>
         public static void CompressFile(string srcFile, string dstFile)
         {
-            FileStream fsSrc = File.OpenRead(srcFile);
-            FileStream fsDst = File.Create(dstFile);
-            CompressStream(fsSrc, fsDst);
-            fsSrc.Close();
-            fsDst.Close();
+            using (FileStream fsSrc = File.OpenRead(srcFile))
+            using (FileStream fsDst = File.Create(dstFile))
+            {
+                CompressStream(fsSrc, fsDst);
+                fsSrc.Close();
+                fsDst.Close();
+            }
         }
         private static void CompressStream(Stream src, Stream dst)
         {
@@ -233,11 +235,13 @@ namespace obroTia
 
         private static void DecompressFile(string srcFile, string dstFile)
         {
-            FileStream fsSrc = File.OpenRead(srcFile);
-            FileStream fsDst = File.Create(dstFile);
-            DecompressStream(fsSrc, fsDst);
-            fsSrc.Close();
-            fsDst.Close();
+            using (FileStream fsSrc = File.OpenRead(srcFile))
+            using (FileStream fsDst = File.Create(dstFile))
+            {
+                DecompressStream(fsSrc, fsDst);
+                fsSrc.Close();
+                fsDst.Close();
+            }
         }
         private static void DecompressStream(Stream src, Stream dst)
         {
@@ -261,8 +265,9 @@ namespace obroTia
                 streamWriter = File.CreateText(path);
                 streamWriter.WriteLine(msg);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                MsgShow.ExceptionBox(e);
             }
             finally
             {
@@ -281,8 +286,9 @@ namespace obroTia
                 streamWriter = File.AppendText(path);
                 streamWriter.WriteLine(msg);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                MsgShow.ExceptionBox(e);
             }
             finally
             {

@@ -263,11 +263,16 @@ namespace obroTia
             }
             return true;
         }
+        /// <summary>
+        /// Held for the life of the process, so the garbage collector cannot release the name
+        /// while this instance runs.
+        /// </summary>
+        static Mutex runMutex;
         public static bool HasRun()
         {
             bool createNew;
             string mutexName = Assembly.GetEntryAssembly().FullName;
-            Mutex mutex = new Mutex(true, mutexName, out createNew);
+            runMutex = new Mutex(true, mutexName, out createNew);
             // createNew is false when a mutex with this name already exists, for example one
             // created by another running instance.
             if (!createNew)
@@ -309,10 +314,11 @@ namespace obroTia
                 {
                     // Append mode creates the file if it is absent and writes in Encoding.Default.
                     // Every line ends in CRLF, and the file is opened and closed on each call.
-                    StreamWriter sw2 = new StreamWriter(filename, true, Encoding.Default);
-
-                    sw2.Write(string.Format("{0}{1}", strTemp, "\r\n"));
-                    sw2.Close();
+                    using (StreamWriter sw2 = new StreamWriter(filename, true, Encoding.Default))
+                    {
+                        sw2.Write(string.Format("{0}{1}", strTemp, "\r\n"));
+                        sw2.Close();
+                    }
                     sw.Stop();
                     res = true;
                 }
@@ -338,9 +344,11 @@ namespace obroTia
                 bool res = false;
                 try
                 {
-                    StreamWriter sw2 = new StreamWriter(filename, true, Encoding.Default);
-                    sw2.Write(string.Format("{0}{1}", strTemp, "\r\n"));
-                    sw2.Close();
+                    using (StreamWriter sw2 = new StreamWriter(filename, true, Encoding.Default))
+                    {
+                        sw2.Write(string.Format("{0}{1}", strTemp, "\r\n"));
+                        sw2.Close();
+                    }
                     sw.Stop();
                     res = true;
                 }

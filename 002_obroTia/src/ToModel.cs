@@ -42,14 +42,14 @@ namespace obroTia
                             {
                                 case "System.Decimal":
                                     // Decimal and Int32 are parsed from text, so a cell holding
-                                    // "12" fills an int property.
+                                    // "12" fills an int property and 2.7 rounds to 3.
                                     pi.SetValue(t, Decimal.Parse(v.ToString()), null);
                                     break;
                                 case "System.String":
                                     pi.SetValue(t, v.ToString(), null);
                                     break;
                                 case "System.Int32":
-                                    pi.SetValue(t, Int32.Parse(v.ToString()), null);
+                                    pi.SetValue(t, Convert.ToInt32(Decimal.Parse(v.ToString())), null);
                                     break;
                                 default:
                                     //除了特殊类型外的其他类型使用以下赋值方法

@@ -106,7 +106,7 @@ namespace obroTia
         /// <returns> \~english Password verification is successful then return to true, failure will return to false</returns>
         public bool verifyUserPWD(string uname, string pwd)
         {
-            if (userDict[uname].password == pwd) return true;
+            if (userDict.ContainsKey(uname) && userDict[uname].password == pwd) return true;
             else return false;
         }
         /// <summary>
@@ -119,7 +119,7 @@ namespace obroTia
             if (getActiveUserLevel() == new enumHelper<userLeveEnum>().valueToEnum(0).ToString()
             && uname.Length > 0)
             {
-                if (getUserLevel(uname) == new enumHelper<userLeveEnum>().valueToEnum(0)) return string.Empty;
+                if (!userDict.ContainsKey(uname) || getUserLevel(uname) == new enumHelper<userLeveEnum>().valueToEnum(0)) return string.Empty;
                 else if (userDict.ContainsKey(uname)) return userDict[uname].password;
                 else return string.Empty;
             }

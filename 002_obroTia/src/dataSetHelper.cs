@@ -166,17 +166,15 @@ namespace obroTia {
                         // One batch holds every row; an empty table sets BatchSize 0, which
                         // SqlBulkCopy treats as a single batch.
                         sqlBC.BatchSize = dt.Rows.Count;
-                        // The source column names are fixed here, so dt must have Name1, Age and
-                        // Adress columns or the write fails.
-                        sqlBC.ColumnMappings.Add("Name1", "NAME"); //把你Excel的name1对应到数据库表的name列
-                        sqlBC.ColumnMappings.Add("Age", "AGE");
-                        sqlBC.ColumnMappings.Add("Adress", "ADRESS");
+                        // Each column of dt goes to the database column of the same name.
+                        foreach (DataColumn col in dt.Columns)
+                            sqlBC.ColumnMappings.Add(col.ColumnName, col.ColumnName);
                         sqlBC.WriteToServer(dt);
                         Console.WriteLine("插入成功!");
                     } catch (Exception ex) {
-                        // Failures are only written to the console and never rethrown, so callers
-                        // cannot tell that the insert failed.
+                        // The failure is written to the console and rethrown to the caller.
                         Console.WriteLine(ex.Message);
+                        throw;
                     } finally {
                         if (conn.State == ConnectionState.Open) {
                             conn.Close();
@@ -315,11 +313,12 @@ namespace obroTia {
             string str = string.Empty;
 
             List<string> vaList = new List<string>();
+            StreamWriter sw = null;
 
             try {
                 // 2、创建数据流
                 // 3、创建数据写入器
-                StreamWriter sw = new StreamWriter(path,
+                sw = new StreamWriter(path,
                     false, Encoding.UTF8);
 
                 // 4、表列名写入
@@ -354,6 +353,7 @@ namespace obroTia {
             } catch (Exception ex) {
                 throw new ArgumentException(ex.Message);
             } finally {
+                if (sw != null) sw.Dispose();
                 // This disposes the live table held in the dataset, not a copy.
                 dt.Dispose();
             }
@@ -623,9 +623,8 @@ namespace obroTia {
                 //尽量避免读到脏数据
                 DataTable dtcopy = dt.Clone();
 
-                // topItems larger than the row count throws an IndexOutOfRangeException; zero
-                // returns an empty copy.
-                for (int i = 0; i < topItems; i++) {
+                // topItems larger than the row count gives every row; zero returns an empty copy.
+                for (int i = 0; i < Math.Min(topItems, dt.Rows.Count); i++) {
                     dtcopy.Rows.Add(dt.Rows[i].ItemArray);
                 }
                 return dtcopy;
@@ -733,10 +732,9 @@ namespace obroTia {
                     List<Tuple<string, Type>> l =
                     getTableColsNameAndDataStruct(dataTableName);
 
-                    // The <> '' test compares the column as text, so it needs a column that can be
-                    // compared with the empty string; null cells are left out because comparing
-                    // with null is not true.
-                    DataRow[] drs = dt.Select(l[colNo].Item1 + " <> ''",
+                    // The <> '' test compares the column converted to text, so numeric columns work
+                    // too; null cells are left out because comparing with null is not true.
+                    DataRow[] drs = dt.Select("Convert(" + l[colNo].Item1 + ", 'System.String') <> ''",
                         l[colNo].Item1 + " desc");
                     //获取出每一行数据
                     for (int i = 0; i < drs.Count(); i++) {
@@ -937,10 +935,9 @@ namespace obroTia {
                     for (int j = 0; j < l.Count; j++) {
                         //添加数据
                         string tt = dataAry[j];
-                        // The key here is the tuple's ToString, e.g. "(age, System.Int32)", which
-                        // matches none of the cases; every value falls to default and is stored as
-                        // a string, left to the column to convert.
-                        switch (l[j].ToString().ToLower()) {
+                        // The key is the column type's name, e.g. "int32"; other types fall to
+                        // default and are stored as a string, left to the column to convert.
+                        switch (l[j].Item2.Name.ToLower()) {
                         case "string":
                             dr[((j))] = tt;
                             break;

@@ -29,8 +29,8 @@ namespace obroTia
         }
         
         /// <summary>
-        /// Kept between load and close. Closing while minimized updates only Style, so the size and
-        /// position last loaded or saved in this instance are written again.
+        /// Kept between load and close. Closing while minimized saves the size and position the
+        /// form had before it was minimized.
         /// </summary>
         FormSizeandLocation fsp = default(FormSizeandLocation);
 
@@ -94,6 +94,10 @@ namespace obroTia
                         break;
                     case FormWindowState.Minimized:
                         fsp.Style = 1;
+                        fsp.SizeW = CloseForm.RestoreBounds.Width;
+                        fsp.SizeH = CloseForm.RestoreBounds.Height;
+                        fsp.LocationX = CloseForm.RestoreBounds.X;
+                        fsp.LocationY = CloseForm.RestoreBounds.Y;
                         break;
                     case FormWindowState.Normal:
                         fsp.Style = 0;

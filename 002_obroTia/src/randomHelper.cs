@@ -44,8 +44,8 @@ namespace obroTia
             System.Random rnd = RndSeed();
             for (int i = 0; i < arrayLength; i++)
             {
-                int j = rnd.Next(0, arr.Length);
-                int k = rnd.Next(0, arr.Length);
+                int j = i;
+                int k = rnd.Next(i, arr.Length);
                 T temp = arr[j];
                 arr[j] = arr[k];
                 arr[k] = temp;
@@ -218,7 +218,7 @@ namespace obroTia
         /// <returns>double</returns>
         public static double getRangeDouble(double miniDouble, double maxiDouble)
         {
-            if (miniDouble == 0 || maxiDouble == 0) return 0;
+            if (miniDouble == 0 && maxiDouble == 0) return 0;
             System.Random random = RndSeed();
             return random.NextDouble() * (maxiDouble - miniDouble) + miniDouble;
         }
@@ -232,7 +232,7 @@ namespace obroTia
         public static Random RndSeed()
         {
             long tick = DateTime.Now.Ticks;
-            Random ran = new Random((int)(tick & 0xffffffffL) | (int)(tick >> 32));
+            Random ran = new Random(((int)(tick & 0xffffffffL) | (int)(tick >> 32)) ^ Guid.NewGuid().GetHashCode());
             return ran;
         }
         #endregion
@@ -273,11 +273,11 @@ namespace obroTia
                 if (i == 0) ti = 5;
                 if ((ti % 2) == 0)
                 {
-                    ch = (char)('0' + (char)(ti % 10));
+                    ch = (char)('0' + (char)(rnd.Next(10)));
                 }
                 else
                 {
-                    ch = (char)('A' + (char)(ti % 26));
+                    ch = (char)('A' + (char)(rnd.Next(26)));
                 }
                 sb.Append(ch.ToString());
             }

@@ -40,6 +40,8 @@ namespace obroTia.Tests
 
             Assert.Equal(new[] { "Ann", "Lee, Jr." }, ds.select("people", "age > 30", "age asc").Rows.Cast<DataRow>().Select(r => (string)r["name"]));
             Assert.Equal(2, ds.selectTopData("people", 2).Rows.Count);
+            Assert.Equal(4, ds.selectTopData("people", 10).Rows.Count);
+            Assert.Equal(new object[] { 40, 31, 26, 20 }, ds.selectColumnDataNotNull("people", 1).ToArray());
             Assert.Equal(new object[] { "Cat", "Ann", "Bob", "Lee, Jr." }, ds.selectColumnData("people", 0).ToArray());
             Assert.True(ds.isExistRow("people", "Ann,31"));
             Assert.Equal(1, ds.getIndexByColName("people", "age"));
@@ -48,6 +50,11 @@ namespace obroTia.Tests
             Assert.Equal(3, ds.returnDataTable("people").Rows.Count);
             List<Person> people = ToModel<Person>.ConvertToModel(ds.returnDataTable("people"));
             Assert.Equal(26, people.Single(p => p.name == "Bob").age);
+
+            DataTable prices = new DataTable();
+            prices.Columns.Add("age", typeof(decimal));
+            prices.Rows.Add(2.7m);
+            Assert.Equal(3, ToModel<Person>.ConvertToModel(prices).Single().age);
         }
 
         [Fact]
@@ -127,6 +134,13 @@ namespace obroTia.Tests
                 Assert.InRange(r, 3, 5);
             }
             Assert.Equal(6, randomHelper.GenerateRndNum(6).Length);
+            string[] codes = Enumerable.Range(0, 50).Select(i => randomHelper.GenerateRndNumLetter(40)).ToArray();
+            Assert.All(codes, c => Assert.InRange(c[0], 'A', 'Z'));
+            Assert.True(codes.Select(c => c[0]).Distinct().Count() > 1);
+            Assert.Contains(codes, c => c.IndexOfAny("ACE".ToCharArray()) >= 0 && c.IndexOfAny("13579".ToCharArray()) >= 0);
+            double[] doubles = Enumerable.Range(0, 20).Select(i => randomHelper.getRangeDouble(0, 10)).ToArray();
+            Assert.All(doubles, d => Assert.InRange(d, 0, 10));
+            Assert.True(doubles.Distinct().Count() > 1);
             Assert.Equal(3, randomHelper.RandomSelect(data, 3).Distinct().Count());
         }
     }

@@ -54,7 +54,10 @@ namespace obroTia.Tests
             Assert.True(FileBase.SaveDataToCsvFile(file, new[] { 1.5, 2.0 }));
             Assert.True(FileBase.SaveDataToCsvFile(file, new[] { 123456789, -50, 250 }, 0.01, 1));
             Assert.True(FileBase.SaveDataToCsvFile(file, new List<double> { 0.25 }));
-            Assert.Equal(new[] { "1.5000,2.0000", "999996.0,-0.5,2.5", "0.2500" }, File.ReadAllLines(file, Encoding.Default));
+            Assert.True(FileBase.SaveDataToCsvFile(file, new double[0]));
+            Assert.True(FileBase.SaveDataToCsvFile(file, new int[0]));
+            Assert.True(FileBase.SaveDataToCsvFile(file, new List<double>()));
+            Assert.Equal(new[] { "1.5000,2.0000", "999996.0,-0.5,2.5", "0.2500", "", "", "" }, File.ReadAllLines(file, Encoding.Default));
 
             Assert.True(FileBase.SaveDataToCsvFile(dir, "x,y"));
             string dated = Path.Combine(dir, DateTime.Now.ToString("yyyy_MM_dd"));

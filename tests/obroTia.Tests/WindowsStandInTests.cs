@@ -53,7 +53,13 @@ namespace obroTia.Tests
                 Assert.NotEqual(IntPtr.Zero, again);
                 Nofify.CloseHandle(again);
 
-                Assert.False(Nofify.HasRun());
+                // The first run keeps its mutex after the collector has run.
+                Thread firstRun = new Thread(() => hasRun = Nofify.HasRun());
+                firstRun.Start();
+                firstRun.Join();
+                Assert.False(hasRun);
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
                 Assert.Contains("程序已经运行", Ui.MessageOf(() => hasRun = Nofify.HasRun()));
                 Assert.True(hasRun);
             });
