@@ -222,6 +222,7 @@ namespace UserUI
                         g.DrawString(this.Text, this.Font, this.Enabled ? textBrush : Brushes.Gray, rectangle, stringFormat);
                     }
                 }
+                stringFormat.Dispose();
             }
         }
 

@@ -245,6 +245,7 @@ namespace UserUI
                     panelGraphic.DrawString(this.Text, this.Font, this.Enabled ? foreBrush : Brushes.Gray, panelRect, format);
                 }
             }
+            format.Dispose();
         }
 
         #region 重定义Button的鼠标事件，改变控件的表面色
@@ -372,6 +373,7 @@ namespace UserUI
                 Graphics gp = Graphics.FromImage(disabledImage);
                 gp.DrawImage(normalImage, new Rectangle(0, 0, imageSize.Width, imageSize.Height), 0, 0, imageSize.Width, imageSize.Height, GraphicsUnit.Pixel, imageAttri);
                 gp.Dispose();
+                imageAttri.Dispose();
                 return disabledImage;
             }
 

@@ -59,7 +59,7 @@ namespace UserUI
         public LinearGradientMode ColorMode
         {
             get { return _ColorMode; }
-            set { _ColorMode = value; }
+            set { _ColorMode = value; UpdateSignal(); }
         }
         /// <summary>
         /// on状态下的起始颜色
@@ -104,7 +104,7 @@ namespace UserUI
         public ContentAlignment TextAlign
         {
             get { return _TextAlign; }
-            set { _TextAlign = value; }
+            set { _TextAlign = value; UpdateSignal(); }
         }
         /// <summary>
         /// 信号是否开启
@@ -230,6 +230,7 @@ namespace UserUI
                     panelGraphic.DrawString(this.Text, this.Font, this.Enabled ? foreBrush : Brushes.Gray, panelRect, format);
                 }
             }
+            format.Dispose();
         }
 
         // 文本格式化，输出字符对齐的格式信息

@@ -81,11 +81,9 @@ namespace UserUI
         /// <param name="e"></param>
         private void cbtnName_Click_1(object sender, EventArgs e)
         {
-            // BeginInvoke runs the handlers on a thread-pool thread, not the UI thread, so
-            // subscribers have to marshal any control access themselves. BeginInvoke on a delegate
-            // with more than one target throws, so only a single subscriber works.
+            // The handlers run in turn on the UI thread, as the click does.
             if(this.UI_Click != null)
-                this.UI_Click.BeginInvoke(this, e, null, this);
+                this.UI_Click(this, e);
         }
         #endregion
         #region 释放资源

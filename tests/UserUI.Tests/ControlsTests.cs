@@ -93,10 +93,12 @@ namespace UserUI.Tests
                     Assert.Equal("Start", sb.Text);
                     Assert.Equal("1", sb.SignalText);
                     int clicks = 0;
+                    bool onUiThread = false;
                     sb.UI_Click += (o, e) => clicks++;
+                    sb.UI_Click += (o, e) => onUiThread = !sb.InvokeRequired;
                     Ui.Get<Button>(sb, "cbtnName").PerformClick();
-                    Ui.WaitFor(() => clicks > 0);
                     Assert.Equal(1, clicks);
+                    Assert.True(onUiThread);
                 }
             });
         }

@@ -128,7 +128,9 @@ namespace UserUI.Dialog
             }
             // Modal: it blocks until a key or the form closes.
             tmp.ShowDialog();
-            return tmp.txtData.Text;
+            string text = tmp.txtData.Text;
+            tmp.Dispose();
+            return text;
         }
 
         private void InputBox_Load(object sender, System.EventArgs e)
