@@ -85,11 +85,11 @@ namespace Utility
                     _moveControl.Left += 1;
                 if (e.KeyValue == 40)
                     _moveControl.Top += 1;
-                // The handles are placed first, then calcLocation pulls the control back inside
-                // the parent. calcLocation may hide the control, so the next lines make it visible
+                // calcLocation pulls the control back inside the parent first, then the handles are
+                // placed. calcLocation may hide the control, so the next lines make it visible
                 // again.
-                setLocationSizeValue();
                 calcLocation();
+                setLocationSizeValue();
                 _moveControl.Visible = true;
             }
             if (e.KeyValue == 46)
@@ -295,7 +295,7 @@ namespace Utility
         }
 
         /// <summary>
-        /// Pulls the control back inside the parent's outer Width and Height, not its client area.
+        /// Pulls the control back inside the parent's client area.
         /// Any correction hides the control, so callers set it visible again.
         /// </summary>
         private void calcLocation()
@@ -310,15 +310,15 @@ namespace Utility
                 _moveControl.Visible = false;
                 _moveControl.Top = 0;
             }
-            if (_moveControl.Location.X + _moveControl.Width > _moveControl.Parent.Width)
+            if (_moveControl.Location.X + _moveControl.Width > _moveControl.Parent.ClientSize.Width)
             {
                 _moveControl.Visible = false;
-                _moveControl.Left = _moveControl.Parent.Width - _moveControl.Width;
+                _moveControl.Left = _moveControl.Parent.ClientSize.Width - _moveControl.Width;
             }
-            if (_moveControl.Location.Y + _moveControl.Height > _moveControl.Parent.Height)
+            if (_moveControl.Location.Y + _moveControl.Height > _moveControl.Parent.ClientSize.Height)
             {
                 _moveControl.Visible = false;
-                _moveControl.Top = _moveControl.Parent.Height - _moveControl.Height;
+                _moveControl.Top = _moveControl.Parent.ClientSize.Height - _moveControl.Height;
             }
         }
 

@@ -68,6 +68,19 @@ namespace Utility.Tests
             Assert.True(q.GetBoolValue("On"));
             Assert.Equal(0, q.GetIntValue("Missing"));
             Assert.Equal(new[] { "[Base]", "Name=Ab#c", "Count=43", "Rate=1.5", "On=true" }, File.ReadAllLines(p.FileName));
+
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                Assert.Equal(1.5, q.GetDoubleValue("Rate"));
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+            Assert.True(q.Save(null));
+            Assert.True(q.Save(q.FileName));
+            string copy = TempFile("copy.ini");
+            Assert.True(q.Save(copy));
+            Assert.Equal(File.ReadAllLines(q.FileName), File.ReadAllLines(copy));
         }
 
         [Fact]
@@ -106,6 +119,12 @@ namespace Utility.Tests
             Assert.Equal(0.25, t.GetDoubleValue("rate"));
             Assert.Null(t.GetIntValue("missing"));
             Assert.Equal(new[] { "count" }, t.GetKeys(typeof(int)));
+            t.RemoveIntValue("count");
+            Assert.True(t.Save(file));
+            Settings u = new Settings("third");
+            u.Load(file);
+            Assert.Null(u.GetIntValue("count"));
+            Assert.Equal("abc", u.GetStringValue("name"));
 
             File.WriteAllText(Path.ChangeExtension(file, "Cache"), "not gzip");
             Assert.False(new Settings("bad").Load(file));
@@ -130,6 +149,10 @@ namespace Utility.Tests
             Assert.Equal(file, again.FilePath);
             Assert.Equal("plc1", new MachineSettings().ReadFrom<MachineSettings>(file).Host);
             Assert.Null(new MachineSettings().Load(Path.Combine(file, "nested")));
+
+            string other = Path.Combine(Path.GetDirectoryName(file), "other.xml");
+            Assert.Equal(502, new MachineSettings().Load<MachineSettings>(other).Port);
+            Assert.True(File.Exists(other));
         }
 
         [Fact]
@@ -143,6 +166,10 @@ namespace Utility.Tests
             loaded.Title = "B";
             loaded.Save();
             Assert.Equal("B", new StationSettings(file).Load<StationSettings>().Title);
+            string other = Path.Combine(Path.GetDirectoryName(file), "other.xml");
+            Assert.Equal(100, new StationSettings().Load<StationSettings>(other).Speed);
+            Assert.True(File.Exists(other));
+            Assert.Null(new StationSettings().ReadFrom<StationSettings>(Path.Combine(file, "nested")));
 
             PropertyDescriptorCollection props = TypeDescriptor.GetProperties(s);
             Assert.Equal(new[] { "Speed", "Title" }, props.Cast<PropertyDescriptor>().Select(p => p.Name).OrderBy(n => n));
@@ -239,6 +266,7 @@ namespace Utility.Tests
             Assert.True(Configurator.SettingsToProperties(store, b, "W"));
             Assert.Equal(new object[] { 1, "h", 0.5, true }, new object[] { b.Port, b.Host, b.Gain, b.Enabled });
             Assert.False(Configurator.SettingsToProperties(store, b, "Other"));
+            Assert.Equal(new[] { "Gain" }, Configurator.GetProperties<DescriptionAttribute>(b).Select(p => p.Name));
         }
 
         public class Ordered

@@ -43,6 +43,13 @@ namespace Utility.Tests
             Assert.False(Directory.Exists(Path.Combine(dir, "sub")));
             Assert.Contains("DeleteFile:" + oldCsv, log);
 
+            // A configured folder that is left empty stays.
+            string lone = Path.Combine(dir, "lone"), loneCsv = Old(Path.Combine("lone", "e.csv"), 10);
+            deleter.SetConfig(new DeleteFileArge { FilePath = lone, FileExtension = ".csv", LatestTime = 7, DeleteMinSpace = ushort.MaxValue, DeleteMaxSpace = ushort.MaxValue });
+            deleter.DeleteFile();
+            Assert.False(File.Exists(loneCsv));
+            Assert.True(Directory.Exists(lone));
+
             deleter.SetConfig(new DeleteFileArge { FilePath = dir, DeleteMinSpace = 0 });
             Assert.Empty(deleter.GetDeleteFolders());
         }

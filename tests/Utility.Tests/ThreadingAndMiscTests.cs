@@ -73,6 +73,14 @@ namespace Utility.Tests
             using (new WriteLockDisposable(rw)) Assert.True(rw.IsWriteLockHeld);
             Assert.False(rw.IsWriteLockHeld);
 
+            // The overloads without a lock argument share one lock, so no update is lost.
+            int count = 0;
+            ThreadStart add = () => { for (int i = 0; i < 20; i++) ConcurrencyUtils.AtomWrite(() => { int seen = count; Thread.Sleep(1); count = seen + 1; }); };
+            Thread[] adders = { new Thread(add), new Thread(add) };
+            foreach (Thread t in adders) t.Start();
+            foreach (Thread t in adders) t.Join();
+            Assert.Equal(40, count);
+
             using (SimpleRWLock simple = new SimpleRWLock())
             {
                 IDisposable read = simple.BeginRead();

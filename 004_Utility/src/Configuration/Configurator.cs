@@ -600,7 +600,7 @@ namespace Utility.Configuration
 			Type tp = typeof(T);
 			List<PropertyInfo> pis = obj.GetType().GetProperties(BindingFlags.NonPublic | BindingFlags.Instance ).Where(pi =>pi.IsDefined(tp, true)).ToList();
 
-			pis.AddRange(obj.GetType().GetProperties().Where(pi=>pi.PropertyType==typeof(T)) );
+			pis.AddRange(obj.GetType().GetProperties().Where(pi=>pi.IsDefined(tp, true)) );
 			return pis;
 		}
 

@@ -56,10 +56,9 @@ namespace Utility.Configuration
                     {
                         if (item.Name != prop_this.Name)
                             continue;
-                        // This compares the PropertyInfo runtime types rather than the property
-                        // types, and it copies the loaded value into each matching property. Any
-                        // exception is swallowed by the empty catch.
-                        if (item.GetType() != prop_this.GetType())
+                        // Properties of the same name and type get the loaded value. Any exception
+                        // is swallowed by the empty catch.
+                        if (item.PropertyType != prop_this.PropertyType)
                             continue;
                         prop_this.SetValue(this, item.GetValue(obj_load, null), null);
                     }
@@ -86,10 +85,10 @@ namespace Utility.Configuration
                     obj.FilePath = filePath;
                     return obj;
                 }
-                // Otherwise defaults are written out first, with short pauses around the save, and
-                // then the file is read back again.
+                // Otherwise defaults are written to the requested file first, with short pauses
+                // around the save, and then the file is read back again.
                 Debuger.Delay(100);
-                Save();
+                Save(filePath);
                 Debuger.Delay(100);
                 result = SerializeHelper.Load(GetType(), filePath);
                 _update(result);
@@ -123,9 +122,9 @@ namespace Utility.Configuration
             if (string.IsNullOrEmpty(filePath)) filePath = FilePath;
             var oldPath = FilePath;
             var result = Load(filePath);
-            // Runs only when the old path was empty, so it resets the result's path to empty. A
-            // null result from Load would throw here.
-            if (string.IsNullOrEmpty(oldPath))
+            // Runs only when the old path was empty and something was read; a failed Load gives
+            // null.
+            if (string.IsNullOrEmpty(oldPath) && result != null)
                 result.FilePath = oldPath;
             return (T) (object) result;
         }

@@ -82,9 +82,8 @@ namespace Utility.Configuration
                 if (fileInfo.Directory != null && !fileInfo.Directory.Exists)
                     fileInfo.Directory.Create();
                 if (!Configurator.PropertiesToSettings(this, this, Extension)) return false;
-                // A null fileName passes this test, and File.Copy would then throw; only the empty
-                // string skips the copy.
-                if (fileName != "")
+                // A null or empty fileName, or the current file itself, skips the copy.
+                if (fileInfo.FullName != Path.GetFullPath(FileName))
                     File.Copy(FileName, fileName, true);
                 return true;
             }
@@ -196,8 +195,7 @@ namespace Utility.Configuration
         {
             const string appName = "Base";
             var sb = new StringBuilder();
-            // A missing key yields "0", and a value that does not parse is logged and also returns
-            // 0, so 0 cannot be told apart from an error.
+            // A missing key yields "0"; a value that does not parse is logged and gives null.
             GetProfile(appName, intKey, "0", sb, 256, FileName);
             var resutl = sb.ToString();
             try
@@ -207,7 +205,7 @@ namespace Utility.Configuration
             catch (Exception ex)
             {
                 ex.Log();
-                return 0;
+                return null;
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -219,14 +217,13 @@ namespace Utility.Configuration
             var resutl = sb.ToString();
             try
             {
-                // Parses with the current culture, while SetDoubleValue writes the invariant form;
-                // under a comma-decimal culture "1.5" may read back wrongly or fail.
-                return double.Parse(resutl);
+                // Parses the invariant form that SetDoubleValue writes, whatever the culture.
+                return double.Parse(resutl, CultureInfo.InvariantCulture);
             }
             catch (Exception ex)
             {
                 ex.Log();
-                return 0.0;
+                return null;
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]

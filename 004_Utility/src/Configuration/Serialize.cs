@@ -38,7 +38,7 @@ namespace Utility.Configuration
                     foreach (var bas in bases)
                     {
                         if (th.Name != bas.Name) continue;
-                        if (th.GetType() == bas.GetType())
+                        if (th.PropertyType == bas.PropertyType)
                         {
                             // Copies the loaded value into the property of the same name; any
                             // failure is swallowed.
@@ -101,10 +101,10 @@ namespace Utility.Configuration
                 }
                 else
                 {
-                    // When nothing is read, the current values are written to the file and then
-                    // read back, with short pauses between the steps.
+                    // When nothing is read, the current values are written to the requested file and
+                    // then read back, with short pauses between the steps.
                     Debuger.Delay(100);
-                    Save();
+                    Save(filePath);
                     Debuger.Delay(100);
                     o = SerializeHelper.Load(GetType(), filePath);
                     UpdateValues(o);

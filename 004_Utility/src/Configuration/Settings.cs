@@ -362,8 +362,7 @@ namespace Utility.Configuration
         /// <param name="paraName"></param>
         public void RemoveIntValue(string paraName)
         {
-            // Removes the value from memory only. Because Save updates rows rather than rebuilding
-            // the tables, a row already loaded from disk is saved again with its old value.
+            // Removes the value from memory; the next Save leaves it out of the file.
             if (m_intPropertyValues.ContainsKey(paraName))
             {
                 m_intPropertyValues.Remove(paraName);
@@ -527,9 +526,9 @@ namespace Utility.Configuration
             if (!Configurator.PropertiesToSettings(this, this, Extension))
                 return false;
 
-            // Passing true upserts into the tables loaded earlier, so entries read from the file
-            // survive even if they are no longer in the dictionaries.
-            UpdatePropertiesValue(true);
+            // Passing false rebuilds the tables from the dictionaries, so a removed value is not
+            // written again.
+            UpdatePropertiesValue(false);
 
             try
             {
@@ -538,13 +537,15 @@ namespace Utility.Configuration
                 // bool and double column types that the casts in GetPropertiesValue rely on.
                 m_properties.WriteXml(mem, XmlWriteMode.WriteSchema);
                 // The data always goes to the .Cache path, never to the .ini path itself.
-                var fs = File.Create(RenameExtension(filePath));
-                // The MemoryStream is left at its end by WriteXml, so it must be rewound before
-                // compressing, or nothing is read.
-                mem.Position = 0;
-                Configurator.CompressStream(mem, fs);
-                fs.Flush();
-                fs.Close();
+                using (var fs = File.Create(RenameExtension(filePath)))
+                {
+                    // The MemoryStream is left at its end by WriteXml, so it must be rewound before
+                    // compressing, or nothing is read.
+                    mem.Position = 0;
+                    Configurator.CompressStream(mem, fs);
+                    fs.Flush();
+                    fs.Close();
+                }
             }
             catch (Exception e)
             {
@@ -581,9 +582,11 @@ namespace Utility.Configuration
 
                 try
                 {
-                    var fs = File.OpenRead(cacheFilePath);
-                    Configurator.DecompressStream(fs, cache);
-                    fs.Close();
+                    using (var fs = File.OpenRead(cacheFilePath))
+                    {
+                        Configurator.DecompressStream(fs, cache);
+                        fs.Close();
+                    }
                 }
                 catch (Exception e)
                 {

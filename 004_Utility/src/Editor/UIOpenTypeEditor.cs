@@ -38,6 +38,7 @@ namespace Utility.Editor
             // On Cancel the incoming value is returned unchanged, so the grid keeps the old path.
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
                 value = openFileDialog1.FileName;
+            openFileDialog1.Dispose();
             return value;
         }
         /// <summary>
@@ -81,6 +82,7 @@ namespace Utility.Editor
             FolderBrowserDialog openFileDialog1 = new FolderBrowserDialog();
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
                 value = openFileDialog1.SelectedPath;
+            openFileDialog1.Dispose();
             return value;
         }
         /// <summary>

@@ -257,10 +257,10 @@ namespace Utility.Files
                 if (deleteFolder.Count > 0)
                 {
                     // Recurses into subfolders first. A folder is removed only when it had no
-                    // subfolders left to walk.
+                    // subfolders left to walk, and a configured root folder never is.
                     DeleteFolderFiles(deleteFolder);
                 }
-                else
+                else if (!GetFolders().Contains(path))
                 {
                     DeleteFolder(path);
                 }

@@ -89,6 +89,7 @@ namespace Utility.Files
             img1.Dispose();
             g.DrawImage(img2m, pX, pY);
             img2m.Dispose();
+            g.Dispose();
             return pic;
         }
 

@@ -122,8 +122,7 @@ namespace Utility.Files
             backFileName = Path.Combine(di.FullName, strFileFirst + "_" + i + strFileEx);
             // The search and the write are not under one lock, so parallel callers may pick the
             // same index and a file can pass maxLine.
-            Write(backFileName, content);
-            return true;
+            return Write(backFileName, content);
         }
 
         /// <summary>

@@ -11,13 +11,18 @@ namespace Utility.Threading
     public static class ConcurrencyUtils
     {
         /// <summary>
+        /// The lock that the overloads without a lock argument share.
+        /// </summary>
+        static readonly ReaderWriterLockSlim SharedLock = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
+
+        /// <summary>
         /// Thread-safe method for reading a given variable.
         /// </summary>
         /// <param name="action">Anonymous method or lamda expression</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void AtomRead(Action action)
         {
-            AtomRead(new ReaderWriterLockSlim(), action);
+            AtomRead(SharedLock, action);
         }
 
         /// <summary>
@@ -56,7 +61,7 @@ namespace Utility.Threading
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static T AtomRead<T>(Func<T> function)
         {
-            return AtomRead(new ReaderWriterLockSlim(), function);
+            return AtomRead(SharedLock, function);
         }
 
         /// <summary>
@@ -92,7 +97,7 @@ namespace Utility.Threading
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void AtomWrite(Action action)
         {
-            AtomWrite(new ReaderWriterLockSlim(), action);
+            AtomWrite(SharedLock, action);
         }
 
         /// <summary>
@@ -128,7 +133,7 @@ namespace Utility.Threading
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static T AtomWrite<T>(Func<T> function)
         {
-            return AtomWrite(new ReaderWriterLockSlim(), function);
+            return AtomWrite(SharedLock, function);
         }
 
         /// <summary>
