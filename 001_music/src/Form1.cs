@@ -33,7 +33,7 @@ namespace music
         {
             public string searchtxt;
             public string savePath;
-            public System.Drawing.Image img;
+            public Image img;
             public string songname;
             public string lyrics;
             public string musicUrl;
@@ -77,19 +77,19 @@ namespace music
         /// URL go both into config for display and into the list entry, which is where the download
         /// reads play_url.
         /// </summary>
-        private void playerMusicByid(string Hash )
+        private void playMusicByHash(string hash)
         {
-            var musicA = musicList.Where(s => s.FileHash == Hash);
+            var matches = musicList.Where(s => s.FileHash == hash);
             string AlbumID = "";
             string SongName = "";
 
-            if (musicA.Count() > 0)
+            if (matches.Count() > 0)
             {
-                AlbumID = musicA.FirstOrDefault().AlbumID;
-                SongName = musicA.FirstOrDefault().SongName;
+                AlbumID = matches.FirstOrDefault().AlbumID;
+                SongName = matches.FirstOrDefault().SongName;
             }
             else return;
-            string url = string.Format("http://www.kugou.com/yy/index.php?r=play/getdata&hash={0}&album_id={1}&=",Hash,AlbumID);
+            string url = string.Format("http://www.kugou.com/yy/index.php?r=play/getdata&hash={0}&album_id={1}&=",hash,AlbumID);
             string html = http.sendWebRequet(url);
             JObject jobj = (JObject)JsonConvert.DeserializeObject(html);
             JToken jt = jobj["data"];
@@ -102,10 +102,9 @@ namespace music
             config.img = http.DowloadCheckImg(imgurl);
             config.musicUrl = play_url;
 
-            var musicArray= musicList.Where(s => s.FileHash == Hash);
-            musicArray.FirstOrDefault().imgurl= imgurl;
-            musicArray.FirstOrDefault().lyrics = lyrics ;
-            musicArray.FirstOrDefault().play_url =play_url ;
+            matches.FirstOrDefault().imgurl= imgurl;
+            matches.FirstOrDefault().lyrics = lyrics ;
+            matches.FirstOrDefault().play_url =play_url ;
 
 
             setUIfromConfig(config);
@@ -139,7 +138,7 @@ namespace music
             List<string> lst = new List<string>();
             foreach (var i in musicList)
             {
-                lst.Add((i.SongName + "," + i.FileHash));
+                lst.Add(i.SongName + "," + i.FileHash);
             }
             return lst;
 
@@ -163,7 +162,7 @@ namespace music
             string str = Convert.ToString(cb.SelectedItem);
             if (str.Length > 0)
             {
-                playerMusicByid(str.Split(',').Last());
+                playMusicByHash(str.Split(',').Last());
             }
         }
         #region  保存  读取  UI 数据
@@ -186,8 +185,7 @@ namespace music
 
             }
 
-            object obj;
-             obj= Serialize.FileDeSerialize(AppDomain.CurrentDomain.BaseDirectory + "config");
+            object obj = Serialize.FileDeSerialize(AppDomain.CurrentDomain.BaseDirectory + "config");
             if (obj != null)
             {
                 config = (configStruc)obj;
@@ -220,10 +218,10 @@ namespace music
         {
             string savePath = tbMusicDownPath.Text;
             string musicItem = Convert.ToString(clbMusicList.SelectedItem);
-            bool hasClecked = false;
+            bool hasChecked = false;
             foreach (var i in clbMusicList.CheckedItems)
             {
-                hasClecked = true;
+                hasChecked = true;
                 break;
             }
             if (savePath.Length > 0 && !Directory.Exists(savePath))
@@ -231,7 +229,7 @@ namespace music
                 Directory.CreateDirectory(savePath);
             }
             // Needs a selected item and at least one checked item.
-            if (Directory.Exists(savePath) && musicItem.Length > 0 && hasClecked)
+            if (Directory.Exists(savePath) && musicItem.Length > 0 && hasChecked)
             {
                 config.savePath = savePath;
                 string hash = musicItem.Split(',').Last();
