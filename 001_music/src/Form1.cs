@@ -55,7 +55,7 @@ namespace music
         {
             // http://songsearch.kugou.com/song_search_v2?keyword=%E6%8A%96%E9%9F%B3&page=1&pagesize=30&platform=WebFilter
             string url = string.Format("http://songsearch.kugou.com/song_search_v2?keyword={0}&page={1}&pagesize={2}&platform=WebFilter",Uri.EscapeDataString(keyword ?? "") ,pageNums,pagesize);
-            string html = http.sendWebRequet(url);
+            string html = http.sendWebRequest(url);
             JObject jobj = (JObject)JsonConvert.DeserializeObject(html);
             musicList.Clear();
             for (int i = 0; i < jobj["data"]["lists"].Count(); i++)
@@ -90,7 +90,7 @@ namespace music
             }
             else return;
             string url = string.Format("http://www.kugou.com/yy/index.php?r=play/getdata&hash={0}&album_id={1}&=",hash,AlbumID);
-            string html = http.sendWebRequet(url);
+            string html = http.sendWebRequest(url);
             JObject jobj = (JObject)JsonConvert.DeserializeObject(html);
             JToken jt = jobj["data"];
             string imgurl = jt["img"].ToString();
@@ -99,7 +99,7 @@ namespace music
 
             config.songname =SongName;
             config.lyrics = lyrics;
-            config.img = http.DowloadCheckImg(imgurl);
+            config.img = http.DownloadCheckImg(imgurl);
             config.musicUrl = play_url;
 
             matches.FirstOrDefault().imgurl= imgurl;

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 namespace obroTia
 {
     public abstract class DisposableObject : IDisposable

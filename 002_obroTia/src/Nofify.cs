@@ -6,7 +6,6 @@ using System.IO;
 using System.Drawing;
 using System.Text;
 
-using obroTia;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Reflection;
@@ -161,7 +160,7 @@ namespace obroTia
         }
         public static void OnAsyControlShow(Object sender, AsyControlShowArg ex)
         {
-            if (ex.Ctrl != null && ex.Ctrl != null)
+            if (ex.Ctrl != null)
             {
                 if (ex.Ctrl.InvokeRequired)
                 {
@@ -171,14 +170,8 @@ namespace obroTia
                 }
                 else
                 {
-                    Color temp;
-                    temp = ex.BackColor;
-                    if (temp != null)
-                        ex.Ctrl.BackColor = ex.BackColor;
-
-                    temp = ex.FrontColor;
-                    if (temp != null)
-                        ex.Ctrl.ForeColor = ex.FrontColor;
+                    ex.Ctrl.BackColor = ex.BackColor;
+                    ex.Ctrl.ForeColor = ex.FrontColor;
                     // An empty Text leaves the control's current text in place.
                     if (ex.Text != "")
                     {
@@ -256,7 +249,7 @@ namespace obroTia
         /// </summary>
         public static bool ApplicationHasRun()
         {
-            IntPtr checkApp = obroTia.Nofify.CheckSingleton();
+            IntPtr checkApp = CheckSingleton();
             if (checkApp != IntPtr.Zero)
             {
                 return false;
@@ -288,7 +281,7 @@ namespace obroTia
         }
 
 
-        public static bool AndResultToFile(string filePath, string strData)
+        public static bool AddResultToFile(string filePath, string strData)
         {
             FileInfo file = new FileInfo(filePath);
             // Extension includes the dot, and the comparison is case-sensitive. ".xls" files are
@@ -298,7 +291,7 @@ namespace obroTia
                 return true;
             }
 
-            return AppendDataToFile(filePath, (strData));
+            return AppendDataToFile(filePath, strData);
         }
 
         public static bool Append(string filename, string strTemp)

@@ -30,7 +30,7 @@ namespace obroTia
                     try
                     {
                         fstream = new FileStream(FilePath, FileMode.Create);
-                        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binFormat = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        BinaryFormatter binFormat = new BinaryFormatter();
                         binFormat.Serialize(fstream, obj);
                     }
                     catch (Exception e)
@@ -72,9 +72,8 @@ namespace obroTia
                     {
                         fstream = new FileStream(FilePath, FileMode.Open, FileAccess.Read, FileShare.Read);
                         if (fstream.Length == 0) return null; // 空文件：尚未保存任何内容
-                        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binFormat = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object st = (object)binFormat.Deserialize(fstream);
-                        return st;
+                        BinaryFormatter binFormat = new BinaryFormatter();
+                        return binFormat.Deserialize(fstream);
                     }
                     catch (Exception e)
                     {

@@ -25,8 +25,8 @@ namespace obroTia
                 T t = new T();
                 // Properties are matched to columns by exact name; properties with no column, or
                 // that are read-only, are skipped.
-                PropertyInfo[] propertys = t.GetType().GetProperties();
-                foreach (PropertyInfo pi in propertys)
+                PropertyInfo[] properties = t.GetType().GetProperties();
+                foreach (PropertyInfo pi in properties)
                 {
                     if (dt.Columns.Contains(pi.Name))
                     {

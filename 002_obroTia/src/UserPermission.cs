@@ -15,7 +15,7 @@ namespace obroTia
             public string password;//!  \~english 用户密码
         }
         public event Action<userLeveEnum> levelUpdateEvent;
-        private static readonly object asynroot = new object();
+        private static readonly object syncRoot = new object();
         private static UserPermission instance = null;
         private Dictionary<string, userinfo> userDict = new Dictionary<string, userinfo>();//用户列表的数组
         private string sName = "";
@@ -30,13 +30,13 @@ namespace obroTia
                 serializeFromDisk();
                 threadHelper.thread(() =>
                 {
-                    List<object> news = new List<object>();
+                    List<object> seenTargets = new List<object>();
                     int count = 0;
                     while (userDict.Count>0)
                     {
                         if (levelUpdateEvent != null)
                         {
-                            if (news.Contains(levelUpdateEvent.Target))
+                            if (seenTargets.Contains(levelUpdateEvent.Target))
                             {
                                 if (++count > 20)
                                 {
@@ -47,7 +47,7 @@ namespace obroTia
                             else
                             {
                                 count = 0;
-                                news.Add(levelUpdateEvent.Target);
+                                seenTargets.Add(levelUpdateEvent.Target);
                             }
                         }
                         ShowAlarm.Delay(5);
@@ -63,7 +63,7 @@ namespace obroTia
         {
             if (instance == null)
             {
-                lock (asynroot)
+                lock (syncRoot)
                 {
                     if (instance == null)
                     {
@@ -495,13 +495,13 @@ namespace obroTia
             catch (Exception e) { throw e; }
         }
         //序列化当前用户到硬盘  
-        static object sobj1 = new object();
-        static object sobj2 = new object();
+        static object saveLock = new object();
+        static object loadLock = new object();
         private bool serializeToDisk()
         {
             try
             {
-                lock (sobj1)
+                lock (saveLock)
                 {
                     Serialize.FileSerialize(AppDomain.CurrentDomain.BaseDirectory + sName, userDict);
                     return true;
@@ -518,7 +518,7 @@ namespace obroTia
         {
             try
             {
-                lock (sobj2)
+                lock (loadLock)
                 {
                     object obj = Serialize.FileDeSerialize(AppDomain.CurrentDomain.BaseDirectory + sName);
                     if (obj != null)

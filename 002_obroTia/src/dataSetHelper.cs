@@ -195,7 +195,6 @@ namespace obroTia {
         /// </summary>        
         public void RowsForEach(string dataTableName, Func<DataRow, int> act) {
             DataTable dt = returnDataTable(dataTableName);
-            int step = 0;
             foreach (DataRow item in dt.Rows) {
                 try {
                     // Returning -1 stops the loop; exceptions from act are swallowed and iteration
@@ -216,9 +215,9 @@ namespace obroTia {
         /// <param name="tablename">表名</param>
         /// <param name="columnNameAndTypeList">列名与类型列表</param>
         public void createTable(string tablename, List<datatableStruct> columnNameAndTypeList) {
-            // All instances share the static myobj, so one lock serializes table work across every
+            // All instances share the static syncRoot, so one lock serializes table work across every
             // helper; it is reentrant, so nested calls on the same thread do not deadlock.
-            lock (myobj) {
+            lock (syncRoot) {
                 if (isExistTable(tablename))
                     throw new ArgumentException("要创建的表名已经存在！");
 
@@ -234,7 +233,7 @@ namespace obroTia {
 
         //重载
         public void createTable(string tableName, List<Tuple<string, Type>> tableStruct) {
-            lock (myobj) {
+            lock (syncRoot) {
                 if (isExistTable(tableName))
                     throw new ArgumentException("要创建的表名已经存在！");
 
@@ -263,7 +262,7 @@ namespace obroTia {
             string colNames,
             string typeNames,
             bool isOverrideTab = false) {
-            lock (myobj) {
+            lock (syncRoot) {
                 try {
                     if (!isOverrideTab) {
                         if (isExistTable(tabName))
@@ -276,22 +275,22 @@ namespace obroTia {
                     }
 
                     DataTable dt = new DataTable(tabName);
-                    string[] ary1 = colNames.Split(',');
-                    string[] ary2 = typeNames.Split(',');
+                    string[] colNameArray = colNames.Split(',');
+                    string[] typeNameArray = typeNames.Split(',');
 
                     // Names and types pair by position, e.g. "name,age" with "String,Int"; unequal
                     // counts are rejected before any column is added.
-                    if (ary1.Length != ary2.Length)
+                    if (colNameArray.Length != typeNameArray.Length)
                         throw new ArgumentException("参数colNames或者typeNames有误！");
 
                     List<Type> types = new List<Type>();
 
                     #region 将string类型转换成其表示的type类型然后放入子types列表中
                     int i = 0;
-                    ary2.ToList().ForEach(s => {                       
+                    typeNameArray.ToList().ForEach(s => {                       
                         // i advances once per type, keeping each name aligned with its type
                         // string.
-                        dt.Columns.Add(new DataColumn(ary1[i++], TypeHelper.strToType(s)));
+                        dt.Columns.Add(new DataColumn(colNameArray[i++], TypeHelper.strToType(s)));
                     });
                     #endregion
 
@@ -326,13 +325,13 @@ namespace obroTia {
                 for (int i = 0; i < dt.Columns.Count; i++) {
                     // Column names are not escaped, and every header name, the last one included,
                     // is followed by a comma.
-                    stra.Append(dt.Columns[i].ColumnName.ToString() + ",");
+                    stra.Append(dt.Columns[i].ColumnName + ",");
                 }
                 stra.Append(Environment.NewLine);
 
                 // 5、表数据以行形式写入
                 for (int n = 0; n < dt.Rows.Count; n++) {
-                    DataRow   dr = dt.Rows[n];
+                    DataRow dr = dt.Rows[n];
                     vaList.Clear();
                     for (int m = 0; m < dt.Columns.Count; m++) {
                         vaList.Add(dr[m].ToString());
@@ -414,7 +413,7 @@ namespace obroTia {
         /// 清空当前dataset里所有表的内容
         /// </summary>
         public void clearDataset() {
-            lock (myobj) {
+            lock (syncRoot) {
                 // DataSet.Clear removes the rows of every table but keeps the table definitions.
                 dataset.Clear();
             }
@@ -425,7 +424,7 @@ namespace obroTia {
         /// </summary>
         /// <param name="tabName"></param>
         public void clearDataTable(string tabName) {
-            lock (myobj) {
+            lock (syncRoot) {
                 returnDataTable(tabName).Clear();
             }
         }
@@ -435,7 +434,7 @@ namespace obroTia {
         /// </summary>
         /// <param name="tabName">要删除的表名</param>
         public void delDataTable(string tabName) {
-            lock (myobj) {
+            lock (syncRoot) {
                 try {
                     dataset.Tables.Remove(returnDataTable(tabName));
                 } catch (Exception ex) {
@@ -450,7 +449,7 @@ namespace obroTia {
         /// <param name="dataTableName">要操作的表名</param>
         /// <param name="rowIndex">要删除的行索引</param>
         public void delRow(string dataTableName, int rowIndex) {
-            lock (myobj) {
+            lock (syncRoot) {
                 DataTable dt = returnDataTable(dataTableName);
 
                 // Valid range is 0 to Count-1; an empty table rejects every index.
@@ -462,7 +461,7 @@ namespace obroTia {
 
         //删除表内多余的数据
         public void delRowsByTotal(string dataTableName, int rowNums) {
-            lock (myobj) {
+            lock (syncRoot) {
                 DataTable dataTable = returnDataTable(dataTableName);
                 if (dataTable.Rows.Count > rowNums) {
                     //因为新添加的行是在dt.rows[0]这个位置的，所以固定删除第0行
@@ -482,7 +481,7 @@ namespace obroTia {
         /// <returns></returns>
         public List<Tuple<string, Type>> getTableColsNameAndDataStruct(
             string dataTableName) {
-            lock (myobj) {
+            lock (syncRoot) {
                 List<Tuple<string, Type>> l = new List<Tuple<string, Type>>();
 
                 int index = getTableIndex(dataTableName);
@@ -510,7 +509,7 @@ namespace obroTia {
         /// <returns>返回datatable</returns>
         public DataTable select(string dataTableName, string fileterString,
             string decOrDesc = "") {
-            lock (myobj) {
+            lock (syncRoot) {
                 DataTable dt = this.returnDataTable(dataTableName);
                 DataRow[] drArray = null;
                 try {
@@ -540,7 +539,7 @@ namespace obroTia {
         /// <param name="dataTableName"></param>
         /// <returns></returns>
         public DataView returnView(string dataTableName) {
-            lock (myobj) {
+            lock (syncRoot) {
                 return returnDataTable(dataTableName).DefaultView;
             }
         }
@@ -554,7 +553,7 @@ namespace obroTia {
         /// <returns>返回datatable</returns>
         public List<int> selectReturnRowIndex(string dataTableName,
             string fileterString, string decOrDesc = "") {
-            lock (myobj) {
+            lock (syncRoot) {
                 DataTable dt = returnDataTable(dataTableName);
                 DataRow[] drs = null;
                 if (decOrDesc.Length > 0) {
@@ -577,7 +576,7 @@ namespace obroTia {
         /// </summary>
         /// <returns></returns>
         public object selectVarValue(string dataTableName, string varName) {
-            lock (myobj) {
+            lock (syncRoot) {
                 DataTable dt = returnDataTable(dataTableName);
 
                 List<Tuple<string, Type>> l =
@@ -618,7 +617,7 @@ namespace obroTia {
         /// 返回指定表的前topItems行数据
         /// </summary>
         public DataTable selectTopData(string dataTableName, int topItems) {
-            lock (myobj) {
+            lock (syncRoot) {
                 DataTable dt = returnDataTable(dataTableName);
                 //尽量避免读到脏数据
                 DataTable dtcopy = dt.Clone();
@@ -637,15 +636,13 @@ namespace obroTia {
         /// <param name="dataTableName">要操作的表名</param>
         /// <param name="columnNames">要指定的列名以','分隔</param>
         /// <returns></returns>
-        public DataTable seletColumnData(string dataTableName,
+        public DataTable selectColumnData(string dataTableName,
             string[] columnNames) {
-            lock (myobj) {
-                DataTable tmpTab = new DataTable();
+            lock (syncRoot) {
                 DataTable originDt = returnDataTable(dataTableName);
                 // distinct=true, so duplicate rows over the chosen columns are collapsed into one.
-                tmpTab = originDt.DefaultView.ToTable("selectTab", true,
+                return originDt.DefaultView.ToTable("selectTab", true,
                     columnNames);
-                return tmpTab;
             }
         }
 
@@ -658,7 +655,7 @@ namespace obroTia {
         /// <returns></returns>
         public List<object> selectColumnData(string dataTableName,
             int colIndex) {
-            lock (myobj) {
+            lock (syncRoot) {
                 DataTable dt = returnDataTable(dataTableName);
                 List<object> cols = new List<object>();
                 for (int j = 0; j < dt.Rows.Count; j++) {
@@ -676,7 +673,7 @@ namespace obroTia {
         /// <param name="searchTxt"></param>
         /// <returns></returns>
         public List<object> selectRowData(string dataTableName, string searchTxt) {
-            lock (myobj) {
+            lock (syncRoot) {
                 DataTable dt = returnDataTable(dataTableName);
                 List<Tuple<string, Type>> l = getTableColsNameAndDataStruct(dataTableName);
 
@@ -725,7 +722,7 @@ namespace obroTia {
         /// <returns></returns>
         public List<object> selectColumnDataNotNull(string dataTableName,
             int colNo) {
-            lock (myobj) {
+            lock (syncRoot) {
                 List<object> tmpData = new List<object>();
                 try {
                     DataTable dt = returnDataTable(dataTableName);
@@ -773,7 +770,7 @@ namespace obroTia {
         /// 返回数据集中指定表的某一行
         /// </summary>
         public object[] getRow(string dataTableName, int index) {
-            lock (myobj) {
+            lock (syncRoot) {
                 try {
                     DataTable dt = returnDataTable(dataTableName);
                     if (index <0 || index > (dt.Rows.Count -1))
@@ -790,9 +787,7 @@ namespace obroTia {
         /// 根据列名查询
         /// </summary>
         public object getRow(string dataTableName, int index, string colName) {
-            lock (myobj) {
-            object tmp = null;
-
+            lock (syncRoot) {
             DataTable dt = returnDataTable(dataTableName);
             if (index < 0 || index > (dt.Rows.Count - 1))
                 throw new ArgumentException("索引小于0或者大于表最大行数！");
@@ -807,7 +802,7 @@ namespace obroTia {
                 }
             }
             
-            return tmp;
+            return null;
             }
         }
 
@@ -823,7 +818,7 @@ namespace obroTia {
         /// 其他数字表示插入到指定的行索引之后</param>
         public void appendRowData(string dataTableName, List<object> data,
             int dataInsertPos = -1) {
-            lock (myobj) {
+            lock (syncRoot) {
                 //首先得到dt的数据结构
                 List<Tuple<string, Type>> l =
                 getTableColsNameAndDataStruct(dataTableName);
@@ -872,7 +867,7 @@ namespace obroTia {
         /// 则传入i+1</param>
         public void addRangeRowData(string dataTableName, List<string> data,
             int dataInsertPos = -1) {
-            lock (myobj) {
+            lock (syncRoot) {
                 try {
                     int insetPos = -1;       //默认情况下，即不排序
                     if (dataInsertPos >= 0)
@@ -906,7 +901,7 @@ namespace obroTia {
         /// 如果要插在第i条，则传入i+1</param>
         public void appendRowData(string dataTableName, string data,
             int dataInsertPos = -1, bool noRepeatItem = false) {
-            lock (myobj) {
+            lock (syncRoot) {
                 //首先得到dt的数据结构[str,int,double,uint.....]
                 List<Tuple<string, Type>> l =
                 getTableColsNameAndDataStruct(dataTableName);
@@ -1015,7 +1010,7 @@ namespace obroTia {
         /// <param name="newValue">要用于更新的新值</param>
         public void updateDataTable(string dataTableName,
             int row, int col, object newValue) {
-            lock (myobj) {
+            lock (syncRoot) {
                 try {
                     DataTable dt = returnDataTable(dataTableName);
                     dt.Rows[row][col] = newValue;
@@ -1034,7 +1029,7 @@ namespace obroTia {
         /// <param name="newValue">要用于更新的新值</param>
         public void updateDataTable(string dataTableName, int row,
             string colName, object newValue) {
-            lock (myobj) {
+            lock (syncRoot) {
                 try {
                     DataTable dt = returnDataTable(dataTableName);
 
@@ -1057,7 +1052,7 @@ namespace obroTia {
         /// <param name="updateData">所有待改变的数据列表数据</param>
         /// <returns></returns>
         public bool updateRowData(string dataTableName, string searchTXT, List<object> updateData) {
-            lock (myobj) {
+            lock (syncRoot) {
                 try {
                     // A null searchTXT throws inside the try and ends as false, the same result as
                     // no match.
@@ -1138,7 +1133,7 @@ namespace obroTia {
         /// <param name="tablename">表名</param> 
         /// <returns></returns> 
         public int getTableIndex(string tableName) {
-            lock (myobj) {
+            lock (syncRoot) {
                 for (int i = 0; i < dataset.Tables.Count; i++) {
                     if (dataset.Tables[i].TableName.Equals(tableName)) {
                         return i;
@@ -1160,7 +1155,7 @@ namespace obroTia {
         /// <param name="index">表的索引</param> 
         /// <returns></returns> 
         public DataTable returnTableByIndex(int index) {
-            lock (myobj) {
+            lock (syncRoot) {
                 return dataset.Tables[index];
             }
         }
@@ -1171,7 +1166,7 @@ namespace obroTia {
         /// <param name="tabName">表名</param> 
         /// <returns></returns> 
         public DataTable returnDataTable(string tabName) {
-            lock (myobj) {
+            lock (syncRoot) {
                 for (int i = 0; i < dataset.Tables.Count; i++) {
                     if (dataset.Tables[i].TableName.Equals(tabName)) {
                         return dataset.Tables[i];
@@ -1188,7 +1183,7 @@ namespace obroTia {
         /// </summary>
         /// <returns></returns>
         public List<string> getTableNames() {
-            lock (myobj) {
+            lock (syncRoot) {
                 List<string> tables = new List<string>();
                 // The shared field list is rebuilt and returned itself, so a later call changes
                 // the list a caller already holds.
@@ -1212,7 +1207,7 @@ namespace obroTia {
         /// </summary>
         /// <returns></returns>
         public string returnDataSetName() {
-            lock (myobj) {
+            lock (syncRoot) {
                 return dataset.DataSetName;
             }
         }
@@ -1223,7 +1218,7 @@ namespace obroTia {
         /// <param name="tabname"></param> 
         /// <returns></returns> 
         public bool isExistTable(string tabname) {
-            lock (myobj) {
+            lock (syncRoot) {
                 for (int i = 0; i < dataset.Tables.Count; i++) {
                     if (dataset.Tables[i].TableName.Equals(tabname)) return true;
                 }
@@ -1238,14 +1233,14 @@ namespace obroTia {
         /// <param name="data"></param>
         /// <returns></returns>
         public bool isExistRow(string dataTableName, string data) {
-            lock (myobj) {
-                List<Tuple<string, Type>> ary1 =
+            lock (syncRoot) {
+                List<Tuple<string, Type>> cols =
                                         getTableColsNameAndDataStruct(dataTableName);
                 DataTable dt = returnDataTable(dataTableName);
 
                 List<string> dataAry = CSVHelper.explainCSVRow(data);
 
-                if (ary1.Count != dataAry.Count)
+                if (cols.Count != dataAry.Count)
                     return false;
 
                 bool eqflag = false;
@@ -1253,7 +1248,7 @@ namespace obroTia {
                 RowsForEach(dataTableName, s => {
                     eqflag = true;//初始化，防止第一个比较结果不为true
 
-                    for (int i = 0; i < ary1.Count; i++) {
+                    for (int i = 0; i < cols.Count; i++) {
                         // Each cell must equal the given value; "12" does not match a cell "123".
                         if (!s.ItemArray[i].ToString().Equals(dataAry[i])) {
                             eqflag = false;//如果有任何一个比较的值不同就退出比较循环
@@ -1321,7 +1316,7 @@ namespace obroTia {
         #endregion
 
 
-        private static object myobj = new object();
+        private static object syncRoot = new object();
 
         #endregion
 

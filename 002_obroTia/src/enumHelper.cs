@@ -89,8 +89,7 @@ namespace obroTia
         /// </summary>
         public string[] getEnumItemArray()
         {
-            string[] tmp = Enum.GetNames(typeof(T));
-            return tmp;
+            return Enum.GetNames(typeof(T));
         }
 
 

@@ -11,7 +11,7 @@ namespace obroTia
     /// </summary>
     public class httpClass
     {
-        public string sendWebRequet(string url)
+        public string sendWebRequest(string url)
         {
             using (WebClient wc = new WebClient())
             {
@@ -23,7 +23,7 @@ namespace obroTia
         /// <summary>
         /// 下载图片；取不到或不是图片时返回 null。
         /// </summary>
-        public Image DowloadCheckImg(string url)
+        public Image DownloadCheckImg(string url)
         {
             try
             {

@@ -128,11 +128,11 @@ namespace obroTia
             if (!(sender is Form))
                 return;
 
-            Form CloseForm = (Form)sender;
+            Form LoadForm = (Form)sender;
             try
             {
                 // 還原old視窗
-                object obj =  Serialize.FileDeSerialize(AppDomain.CurrentDomain.BaseDirectory + CloseForm.Name + "_Location.set");
+                object obj =  Serialize.FileDeSerialize(AppDomain.CurrentDomain.BaseDirectory + LoadForm.Name + "_Location.set");
                 if (obj != null)
                 {
                     fsp = (FormSizeandLocation)obj;
@@ -141,17 +141,17 @@ namespace obroTia
                         // Only Maximized is restored. Style 1 (minimized) and any other value
                         // reopen as Normal.
                         case 2:
-                            CloseForm.WindowState = FormWindowState.Maximized;
+                            LoadForm.WindowState = FormWindowState.Maximized;
                             break;
                         default:
-                            CloseForm.WindowState = FormWindowState.Normal;
+                            LoadForm.WindowState = FormWindowState.Normal;
                             break;
                     }
                     // Position and size are applied after WindowState. If the file is missing or
                     // unreadable, the form keeps its current bounds.
-                    CloseForm.Left = fsp.LocationX;
-                    CloseForm.Top = fsp.LocationY;
-                    CloseForm.Size = new Size(fsp.SizeW, fsp.SizeH);
+                    LoadForm.Left = fsp.LocationX;
+                    LoadForm.Top = fsp.LocationY;
+                    LoadForm.Size = new Size(fsp.SizeW, fsp.SizeH);
                 }
             }
             catch

@@ -1,4 +1,3 @@
-using obroTia;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -84,10 +83,10 @@ namespace obroTia
         public Color FrontColor { set; get; }
         public string Text { set; get; }
 
-        public AsyControlShowArg(Control ctrl, Color backclor, Color frontColor, string text="")
+        public AsyControlShowArg(Control ctrl, Color backColor, Color frontColor, string text="")
         {
             this.Ctrl = ctrl;
-            this.BackColor = backclor;
+            this.BackColor = backColor;
             this.FrontColor = frontColor;
             this.Text = text;
         }

@@ -23,8 +23,7 @@ namespace obroTia
         {
             try
             {
-                System.Random rnd1 = RndSeed();
-                return rnd1.Next(minNum, maxNum);
+                return RndSeed().Next(minNum, maxNum);
             }
             catch (Exception Ex)
             {
@@ -44,10 +43,9 @@ namespace obroTia
             System.Random rnd = RndSeed();
             for (int i = 0; i < arrayLength; i++)
             {
-                int j = i;
                 int k = rnd.Next(i, arr.Length);
-                T temp = arr[j];
-                arr[j] = arr[k];
+                T temp = arr[i];
+                arr[i] = arr[k];
                 arr[k] = temp;
             }
         }
@@ -62,14 +60,11 @@ namespace obroTia
             Func<int, string> ipIntToString = (ip) =>
             {
                 int[] b = new int[4];
-                string x = "";
-                b[0] = (int)((ip >> 24) & 0xFF);
-                b[1] = (int)((ip >> 16) & 0xFF);
-                b[2] = (int)((ip >> 8) & 0xFF);
-                b[3] = (int)(ip & 0xFF);
-                x = Convert.ToString(b[0]) + "." + Convert.ToString(b[1]) + "." + Convert.ToString(b[2]) + "." + Convert.ToString(b[3]);
-
-                return x;
+                b[0] = (ip >> 24) & 0xFF;
+                b[1] = (ip >> 16) & 0xFF;
+                b[2] = (ip >> 8) & 0xFF;
+                b[3] = ip & 0xFF;
+                return Convert.ToString(b[0]) + "." + Convert.ToString(b[1]) + "." + Convert.ToString(b[2]) + "." + Convert.ToString(b[3]);
             };
             System.Random rnd = RndSeed();
             int[][] array = { new int[] { 607649792, 608174079 },//36.56.0.0
@@ -83,9 +78,7 @@ namespace obroTia
                                         new int[] { -770113536,-768606209 },//210.25.0.0
                                         new int[] { -569376768,-564133889 }};//222.16.0.0
             int n = rnd.Next(10);
-            String ip = ipIntToString(array[n][0] + new System.Random().Next(array[n][1] - array[n][0]));
-
-            return ip;
+            return ipIntToString(array[n][0] + new System.Random().Next(array[n][1] - array[n][0]));
         }
         #endregion
 
@@ -232,8 +225,7 @@ namespace obroTia
         public static Random RndSeed()
         {
             long tick = DateTime.Now.Ticks;
-            Random ran = new Random(((int)(tick & 0xffffffffL) | (int)(tick >> 32)) ^ Guid.NewGuid().GetHashCode());
-            return ran;
+            return new Random(((int)(tick & 0xffffffffL) | (int)(tick >> 32)) ^ Guid.NewGuid().GetHashCode());
         }
         #endregion
 
@@ -250,7 +242,7 @@ namespace obroTia
             for (int i = 0; i < codeCount; i++)
             {
                 int ti = rnd.Next();
-                sb.Append(((char)('0' + (char)(ti % 10))).ToString());
+                sb.Append((char)('0' + ti % 10));
             }
             return sb.ToString();
         }
@@ -273,13 +265,13 @@ namespace obroTia
                 if (i == 0) ti = 5;
                 if ((ti % 2) == 0)
                 {
-                    ch = (char)('0' + (char)(rnd.Next(10)));
+                    ch = (char)('0' + rnd.Next(10));
                 }
                 else
                 {
-                    ch = (char)('A' + (char)(rnd.Next(26)));
+                    ch = (char)('A' + rnd.Next(26));
                 }
-                sb.Append(ch.ToString());
+                sb.Append(ch);
             }
             return sb.ToString();
         }
@@ -292,8 +284,7 @@ namespace obroTia
         /// <returns></returns>
         public static double GetRandomDouble()
         {
-            System.Random rnd1 = RndSeed();
-            return rnd1.NextDouble();
+            return RndSeed().NextDouble();
         }
         #endregion
     }

@@ -150,7 +150,7 @@ namespace obroTia
                 else
                 {
                     if (AndCRLF == true)
-                        ctrl.Text = ctrl.Text + uiHelper.CRLF + text;
+                        ctrl.Text = ctrl.Text + CRLF + text;
                     else
                         ctrl.Text = ctrl.Text + text;
 
@@ -158,14 +158,14 @@ namespace obroTia
             }
         }
         //获取大小
-        public static int GetTextLenght(RichTextBox ctrl)
+        public static int GetTextLength(RichTextBox ctrl)
         {
             if (ctrl == null)
                 return 0;
             else if (ctrl.InvokeRequired == true)
             {
                 // Invoke returns object; the boxed int is unboxed here.
-                return (int)(ctrl.Invoke(new Func<RichTextBox, int>(GetTextLenght), ctrl));
+                return (int)(ctrl.Invoke(new Func<RichTextBox, int>(GetTextLength), ctrl));
             }
             else
             {
@@ -212,11 +212,11 @@ namespace obroTia
         //状态背景
         public static void SetBackColor(ToolStripStatusLabel ctrl, Color backColor)
         {
-            if ((ctrl) == null)
+            if (ctrl == null)
                 return;
             // The thread check goes through the hosting ToolStrip, so the label must currently be
             // placed on one.
-            if ((ctrl.GetCurrentParent().InvokeRequired == true))
+            if (ctrl.GetCurrentParent().InvokeRequired == true)
             {
                 Action<ToolStripStatusLabel, Color> action = new Action<ToolStripStatusLabel, Color>(SetBackColor);
                 // This Invoke overload takes the arguments as an object array, in the same order
@@ -239,8 +239,7 @@ namespace obroTia
                 Func<Control, Color> func = new Func<Control, Color>(GetBackColor);
                 Object[] parameter = { ctrl };
                 // Color is a struct; Invoke returns it boxed and the cast unboxes it.
-                Color color = (Color)ctrl.Invoke(func, parameter);
-                return color;
+                return (Color)ctrl.Invoke(func, parameter);
             }
             else
             {
@@ -253,8 +252,7 @@ namespace obroTia
             {
                 Func<ToolStripStatusLabel, Color> func = new Func<ToolStripStatusLabel, Color>(GetBackColor);
                 Object[] parameter = { ctrl };
-                Color color = (Color)ctrl.GetCurrentParent().Invoke(func, parameter);
-                return color;
+                return (Color)ctrl.GetCurrentParent().Invoke(func, parameter);
             }
             else
             {
@@ -294,8 +292,7 @@ namespace obroTia
             {
                 Func<Control, Color> func = new Func<Control, Color>(GetForeColor);
                 Object[] parameter = { ctrl };
-                Color color = (Color)ctrl.Invoke(func, parameter);
-                return color;
+                return (Color)ctrl.Invoke(func, parameter);
             }
             else
             {
@@ -309,8 +306,7 @@ namespace obroTia
             {
                 Func<ToolStripStatusLabel, Color> func = new Func<ToolStripStatusLabel, Color>(GetForeColor);
                 Object[] parameter = { ctrl };
-                Color color = (Color)ctrl.GetCurrentParent().Invoke(func, parameter);
-                return color;
+                return (Color)ctrl.GetCurrentParent().Invoke(func, parameter);
             }
             else
             {
@@ -361,8 +357,7 @@ namespace obroTia
         public static void SetComboBoxItems(ComboBox ctrl, List<string> items)
         {
             // items must not be null, because ToArray is called before any check.
-            string[] temp = items.ToArray();
-            SetComboBoxItems(ctrl, temp);
+            SetComboBoxItems(ctrl, items.ToArray());
         }
 
         /// <summary>

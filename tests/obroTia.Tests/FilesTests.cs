@@ -134,8 +134,8 @@ namespace obroTia.Tests
         {
             string path = Path.Combine(dir, "log.txt");
             System.Threading.Tasks.Parallel.For(0, 50, i => Assert.True(Nofify.Append(path, "line" + i)));
-            Assert.True(Nofify.AndResultToFile(path, "last"));
-            Assert.True(Nofify.AndResultToFile(Path.Combine(dir, "skip.xls"), "x"));
+            Assert.True(Nofify.AddResultToFile(path, "last"));
+            Assert.True(Nofify.AddResultToFile(Path.Combine(dir, "skip.xls"), "x"));
             string[] lines = File.ReadAllLines(path);
             Assert.Equal(51, lines.Length);
             Assert.Equal(50, lines.Distinct().Count(l => l.StartsWith("line")));

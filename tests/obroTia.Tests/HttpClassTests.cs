@@ -17,13 +17,13 @@ namespace obroTia.Tests
             {
                 httpClass http = new httpClass();
                 string root = "http://127.0.0.1:" + service.Port;
-                string json = http.sendWebRequet(root + "/song_search_v2?keyword=rain&page=1&pagesize=5");
+                string json = http.sendWebRequest(root + "/song_search_v2?keyword=rain&page=1&pagesize=5");
                 Assert.Contains("\"SongName\":\"Evening Rain\"", json);
                 string hash = json.Substring(json.IndexOf("FileHash\":\"") + 11, 32);
 
-                Assert.Equal(64, http.DowloadCheckImg(root + "/cover/" + hash).Width);
-                Assert.Null(http.DowloadCheckImg(root + "/audio/" + hash));
-                Assert.Null(http.DowloadCheckImg(root + "/cover/0"));
+                Assert.Equal(64, http.DownloadCheckImg(root + "/cover/" + hash).Width);
+                Assert.Null(http.DownloadCheckImg(root + "/audio/" + hash));
+                Assert.Null(http.DownloadCheckImg(root + "/cover/0"));
 
                 string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".mp3");
                 Assert.True(http.Download(root + "/audio/" + hash, path));
