@@ -190,7 +190,7 @@ namespace UserUI
             //图形绘制时的相关属性
             panelGraphic.InterpolationMode = InterpolationMode.HighQualityBicubic;//设置插补模式
             panelGraphic.SmoothingMode = SmoothingMode.AntiAlias;
-            panelGraphic.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
+            panelGraphic.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
 
             //填充区域
             Rectangle panelRect = new Rectangle(0, 0, this.Width - 1, this.Height - 1);

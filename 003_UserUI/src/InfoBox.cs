@@ -97,15 +97,13 @@ namespace UserUI
             // One handler serves all three menu items, which are told apart by reference.
             if(sender.Equals(tsmiCopySelect))
             {
-                string textCopyed = rtbInfo.SelectedText;
-                FileBase.CopyTextToClipboard(textCopyed);
+                FileBase.CopyTextToClipboard(rtbInfo.SelectedText);
             }
             else if(sender.Equals(tsmiCopyAll))
             {
                 // SelectAll leaves the whole log selected after copying.
                 rtbInfo.SelectAll();
-                string textCopyed = rtbInfo.SelectedText;
-                FileBase.CopyTextToClipboard(textCopyed);
+                FileBase.CopyTextToClipboard(rtbInfo.SelectedText);
             }
             else if(sender.Equals(tsmiClean))
             {

@@ -185,7 +185,7 @@ namespace UserUI
             Graphics panelGraphic = e.Graphics;
             panelGraphic.InterpolationMode = InterpolationMode.HighQualityBicubic;
             panelGraphic.SmoothingMode = SmoothingMode.AntiAlias;
-            panelGraphic.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
+            panelGraphic.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
 
             int startX = 0;
             int startY = 0;

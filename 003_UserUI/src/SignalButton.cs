@@ -79,7 +79,7 @@ namespace UserUI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void cbtnName_Click_1(object sender, EventArgs e)
+        private void cbtnName_Click(object sender, EventArgs e)
         {
             // The handlers run in turn on the UI thread, as the click does.
             if(this.UI_Click != null)
@@ -157,7 +157,7 @@ namespace UserUI
             this.cbtnName.TabIndex = 0;
             this.cbtnName.Text = "SignalButtonText";
             this.cbtnName.UseVisualStyleBackColor = true;
-            this.cbtnName.Click += new System.EventHandler(this.cbtnName_Click_1);
+            this.cbtnName.Click += new System.EventHandler(this.cbtnName_Click);
             // 
             // sbtnIndicate
             // 

@@ -113,23 +113,23 @@ namespace UserUI.Dialog
         public static string ShowInputBox(string Title, string defaultValue, string helpTxt,bool isPassword)
         {
 
-            InputBox tmp = new InputBox();
-            tmp.Text = Title;
-            if (isPassword) tmp.txtData.PasswordChar = '*';
+            InputBox box = new InputBox();
+            box.Text = Title;
+            if (isPassword) box.txtData.PasswordChar = '*';
 
             if (defaultValue.Trim() != String.Empty)
             {
-                tmp.txtData.Text = defaultValue;
+                box.txtData.Text = defaultValue;
             }
 
             if (helpTxt.Trim() != String.Empty)
             {
-                tmp.label1.Text = helpTxt;
+                box.label1.Text = helpTxt;
             }
             // Modal: it blocks until a key or the form closes.
-            tmp.ShowDialog();
-            string text = tmp.txtData.Text;
-            tmp.Dispose();
+            box.ShowDialog();
+            string text = box.txtData.Text;
+            box.Dispose();
             return text;
         }
 

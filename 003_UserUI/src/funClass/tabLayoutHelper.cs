@@ -123,7 +123,7 @@ namespace UserUI.funClass
         /// </summary>
         public TableLayoutPanel create(int rows, int cols, List<string> initStr, int fontSize = 12)
         {
-            List<ColorfulButton> buttons = creatButtonAry(rows * cols, initStr, fontSize);
+            List<ColorfulButton> buttons = createButtonArray(rows * cols, initStr, fontSize);
 
             int id = 0;
             tab.Dock = DockStyle.Fill;
@@ -153,25 +153,25 @@ namespace UserUI.funClass
 
 
         //创建num*2的按钮区 初始化text为button1-n
-        private List<ColorfulButton> creatButtonAry(int sum, List<string> strAry, int fontSize)
+        private List<ColorfulButton> createButtonArray(int sum, List<string> strAry, int fontSize)
         {
             List<ColorfulButton> btnList = new List<ColorfulButton>();
             for (int i = 0; i < sum; i++)
             {
 
-                ColorfulButton tbutton = new ColorfulButton();
-                tbutton.Font = new System.Drawing.Font("宋体", fontSize);
-                tbutton.Dock = DockStyle.Fill;
-                tbutton.Name = "button" + (i + 1).ToString();
-                tbutton.TabIndex = i;
+                ColorfulButton button = new ColorfulButton();
+                button.Font = new System.Drawing.Font("宋体", fontSize);
+                button.Dock = DockStyle.Fill;
+                button.Name = "button" + (i + 1).ToString();
+                button.TabIndex = i;
                 // Missing texts fall back to the tag name. For four buttons and {"A","B"}, the
                 // texts are "A","B","button3","button4". strAry must not be null.
-                if (strAry.Count > 0 && i < strAry.Count) tbutton.Text = strAry[i];
-                else tbutton.Text = "button" + (i + 1).ToString();
-                tbutton.Tag = "button" + (i + 1).ToString();
-                tbutton.UseVisualStyleBackColor = true;
-                tbutton.Click += btn_Click;
-                btnList.Add(tbutton);
+                if (strAry.Count > 0 && i < strAry.Count) button.Text = strAry[i];
+                else button.Text = "button" + (i + 1).ToString();
+                button.Tag = "button" + (i + 1).ToString();
+                button.UseVisualStyleBackColor = true;
+                button.Click += btn_Click;
+                btnList.Add(button);
             }
 
             return btnList;

@@ -49,27 +49,27 @@ namespace UserUI.industrialControl
                 if (item.ToString() == updateItemEnum.Status.ToString())//更新状态
                 {
 
-                    string value2 = ((testStatusEnum)value).ToString();
+                    string status = ((testStatusEnum)value).ToString();
                     // PASS and FAIL return early so that the verdict set by the last TestResult
                     // stays on the label.
-                    if (value2 == testStatusEnum.PASS.ToString())
+                    if (status == testStatusEnum.PASS.ToString())
                     {
                         return;
                     }
-                    else if (value2 == testStatusEnum.FAIL.ToString())
+                    else if (status == testStatusEnum.FAIL.ToString())
                     {
                         return;
                     }
-                    else if (value2 == testStatusEnum.TEST.ToString())
+                    else if (status == testStatusEnum.TEST.ToString())
                     {
                         labThick.ForeColor = Color.Blue;
                     }
-                    else if (value2 == testStatusEnum.WAIT.ToString())
+                    else if (status == testStatusEnum.WAIT.ToString())
                     {
                         labThick.ForeColor = Color.Black;
                     }
 
-                    labThick.Text = value2;
+                    labThick.Text = status;
 
 
                 }
@@ -82,19 +82,17 @@ namespace UserUI.industrialControl
                 {
                     double resDouble = (double)value;
                     // Example line: "14:03:07 1234:  0.8500".
-                    string t1 = DateTime.Now.ToString("HH:mm:ss ffff:");
+                    string time = DateTime.Now.ToString("HH:mm:ss ffff:");
                     // With dn=0.8 and up=1.2, a reading of 1.2 passes and 1.2001 fails.
                     if (resDouble<dnLimit||resDouble>upLimit)
                     {
-                        txtThick.Append(string.Format("{0}  {1}\r\n", t1, resDouble.ToString("0.0000")),Color.Red);
-                        labThick.ForeColor = Color.Red;
+                        txtThick.Append(string.Format("{0}  {1}\r\n", time, resDouble.ToString("0.0000")),Color.Red);
                         labThick.ForeColor = Color.Red;
                         labThick.Text = testStatusEnum.FAIL.ToString();
                     }
                     else
                     {
-                        txtThick.Append(string.Format("{0}  {1}\r\n", t1, resDouble.ToString("0.0000")),Color.Black);
-                        labThick.ForeColor = Color.Black;
+                        txtThick.Append(string.Format("{0}  {1}\r\n", time, resDouble.ToString("0.0000")),Color.Black);
                         labThick.ForeColor = Color.Green;
                         labThick.Text = testStatusEnum.PASS.ToString();
                     }
@@ -107,8 +105,8 @@ namespace UserUI.industrialControl
                 }
 
             }
-            catch (Exception va) {
-                MessageBox.Show(va.Message);
+            catch (Exception ex) {
+                MessageBox.Show(ex.Message);
             }
         }
 

@@ -18,7 +18,7 @@ namespace UserUI.industrialControl
         public uTextBox()
         {
             // When Config is false, components stays null, and Dispose allows for that.
-            if (OpratorControl.Config) {
+            if (OperatorControl.Config) {
                 InitializeComponent();
             }
         }
