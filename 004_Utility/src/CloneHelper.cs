@@ -1,7 +1,6 @@
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
-using System.Runtime.CompilerServices;
 
 namespace Utility
 {
@@ -11,7 +10,6 @@ namespace Utility
   /// </summary>
   public  class CloneHelper
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static object DeepClone<T>(T t1)
         {
             using (Stream stream = new MemoryStream())

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using GuiEventArgs = obroTia.MsgEventArgs;
 
 namespace Utility
@@ -17,7 +16,6 @@ namespace Utility
         /// </summary>
         public event GuiDelegate NotifyEvent
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             add {
                 GuiDelegate btmp = mNotifyEvent;
                 GuiDelegate bcpr;
@@ -28,7 +26,6 @@ namespace Utility
                 }
                 while ((object)btmp != (object)bcpr);
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             remove {
                 GuiDelegate btmp = mNotifyEvent;
                 GuiDelegate bcpr;
@@ -42,7 +39,6 @@ namespace Utility
         }
         public event GuiExDelegate NotifyExEvent
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             add {
                 GuiExDelegate btmp = mNotifyExEvent;
                 GuiExDelegate bcpr;
@@ -53,7 +49,6 @@ namespace Utility
                 }
                 while ((object)btmp != (object)bcpr);
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             remove {
                 GuiExDelegate btmp = mNotifyExEvent;
                 GuiExDelegate bcpr;
@@ -66,7 +61,6 @@ namespace Utility
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnNotify(string msg, NotifyType type = NotifyType.Info, object sender = null)
         {
             if (GlobalNotifyEvent != null)
@@ -75,7 +69,6 @@ namespace Utility
                 mNotifyEvent(new GuiEventArgs(msg), type, sender);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnNotifyInfo(string msg, object sender = null)
         {
             if (GlobalNotifyEvent != null)
@@ -84,7 +77,6 @@ namespace Utility
                 mNotifyEvent(new GuiEventArgs(msg), NotifyType.Info, sender);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnNotifyWarning(string msg, object sender = null)
         {
             if (GlobalNotifyEvent != null)
@@ -93,7 +85,6 @@ namespace Utility
                 mNotifyEvent(new GuiEventArgs(msg), NotifyType.Alarm, sender);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnNotifyError(string msg, object sender = null)
         {
             if (GlobalNotifyEvent != null)
@@ -102,7 +93,6 @@ namespace Utility
                 mNotifyEvent(new GuiEventArgs(msg), NotifyType.Error, sender);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnNotifyExp(Exception ex, object sender = null)
         {
             if (GlobalNotifyEvent != null)
@@ -111,7 +101,6 @@ namespace Utility
                 mNotifyEvent(new GuiEventArgs(ex.ToString()), NotifyType.Error, sender);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnNotifyEx(string msg, NotifyType type = NotifyType.Info, object sender = null, ushort level = 10)
         {
             if (GlobalNotifyExEvent != null)
@@ -120,7 +109,6 @@ namespace Utility
                 mNotifyExEvent(new GuiEventArgs(msg), type, sender, level);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnNotifyInfoEx(string msg, object sender = null, ushort level = 10)
         {
             if (GlobalNotifyExEvent != null)
@@ -129,7 +117,6 @@ namespace Utility
                 mNotifyExEvent(new GuiEventArgs(msg), NotifyType.Info, sender, level);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnNotifyWarningEx(string msg, object sender = null, ushort level = 10)
         {
             if (GlobalNotifyExEvent != null)
@@ -138,7 +125,6 @@ namespace Utility
                 mNotifyExEvent(new GuiEventArgs(msg), NotifyType.Alarm, sender, level);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnNotifyErrorEx(string msg, object sender = null, ushort level = 10)
         {
             if (GlobalNotifyExEvent != null)
@@ -147,7 +133,6 @@ namespace Utility
                 mNotifyExEvent(new GuiEventArgs(msg), NotifyType.Error, sender, level);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnNotifyExpEx(Exception ex, object sender = null, ushort level = 10)
         {
             if (GlobalNotifyExEvent != null)
@@ -163,31 +148,26 @@ namespace Utility
     {
         public static Notify Notifier;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void NotifyInfo(string msg, object sender = null)
         {
             Notifier.OnNotifyInfo(msg, sender);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void NotifyWarning(string msg, object sender = null)
         {
             Notifier.OnNotifyWarning(msg, sender);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void NotifyError(string msg, object sender = null)
         {
             Notifier.OnNotifyError(msg, sender);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void NotifyExp(Exception ex, object sender = null)
         {
             Notifier.OnNotifyExp(ex, sender);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static NotifyHelper()
         {
             Notifier = new Notify();

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace Utility
 {
@@ -14,7 +13,6 @@ namespace Utility
 		/// </summary>
         public static string GetUUID
 		{
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return UUID.GetUUID; }
 		}
 		#endregion
@@ -24,7 +22,6 @@ namespace Utility
 		/// </summary>
 		/// <param name="d">时间戳，格式如：1435645961.2046322</param>
 		/// <returns></returns>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static DateTime ConvertDoubleDateTime(double d)
 		{
             // The epoch is shifted to local time, so results are local wall-clock times; for
@@ -38,7 +35,6 @@ namespace Utility
 		/// </summary>
 		/// <param name="d">时间戳，格式如：1435645961</param>
 		/// <returns></returns>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static DateTime ConvertIntDateTime(string d)
 		{
 			try
@@ -60,7 +56,6 @@ namespace Utility
 		/// </summary>
 		/// <param name="time">时间格式，格式如：2015/6/30 14:46:01</param>
 		/// <returns></returns>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static double ConvertDateTimeDouble(DateTime time)
 		{
             // Uses the same local epoch as ConvertDoubleDateTime, so the two methods invert each
@@ -75,7 +70,6 @@ namespace Utility
 		/// </summary>
 		/// <param name="time">时间格式，格式如：2015/6/30 14:46:01</param>
 		/// <returns></returns>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string ConvertDateTimeInt(DateTime time)
 		{
             DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using System.Runtime.CompilerServices;
 
 namespace Utility
 {
@@ -17,7 +16,6 @@ namespace Utility
         [DllImport("rpcrt4.dll", SetLastError = true)]
         private static extern int UuidCreateSequential(out Guid guid);
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Guid NewGuid()
         {
             return CreateSequentialUuid();
@@ -28,12 +26,10 @@ namespace Utility
         /// </summary>
         public static string GetUUID
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return NewGuid().ToString().ToUpper(); }
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Guid CreateSequentialUuid()
         {
             Guid guid;

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Runtime.CompilerServices;
 
 namespace Utility.Configuration
 {
@@ -10,7 +9,6 @@ namespace Utility.Configuration
     /// </summary>
     public class CustomConverter : ExpandableObjectConverter
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
         {
             if (destType == typeof(string) && (value is IPropertyDisplay))

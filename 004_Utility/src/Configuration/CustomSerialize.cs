@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using Utility.Diagnoses;
 using Utility.Extensions;
 using Debuger = obroTia.ShowAlarm;
@@ -21,9 +20,7 @@ namespace Utility.Configuration
         [Browsable(false)]
         public string FilePath
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _FilePath; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 // Null or empty is ignored, so once a path is set it cannot be cleared.
@@ -32,18 +29,15 @@ namespace Utility.Configuration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public CustomSerialize(string filePath)
         {
             FilePath = filePath;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public CustomSerialize()
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void _update(object obj_load)
         {
             try
@@ -69,7 +63,6 @@ namespace Utility.Configuration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public CustomSerialize Load(string filePath)
         {
             try
@@ -103,19 +96,16 @@ namespace Utility.Configuration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public T Load<T>(string filePath) where T : CustomSerialize
         {
             return (T) (object) Load(filePath);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public T Load<T>() where T : CustomSerialize
         {
             return (T) Load();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public T ReadFrom<T>(string filePath) where T : CustomSerialize
         {
             // An empty argument falls back to this instance's path.
@@ -129,13 +119,11 @@ namespace Utility.Configuration
             return (T) (object) result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual object Load()
         {
             return Load(FilePath);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual object Save()
         {
             try
@@ -150,7 +138,6 @@ namespace Utility.Configuration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public object Save(string filePath)
         {
             try

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using Utility.Diagnoses;
@@ -35,7 +34,6 @@ namespace Utility.Configuration
 
         public string Extension { get; set; }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual bool Load(string fileName)
         {
             // Always returns true; failures inside ReadProfile propagate as exceptions rather than
@@ -47,7 +45,6 @@ namespace Utility.Configuration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual bool Load()
         {
             lock (_Lock)
@@ -57,7 +54,6 @@ namespace Utility.Configuration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual bool Save()
         {
             lock (_Lock)
@@ -71,7 +67,6 @@ namespace Utility.Configuration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual bool Save(string fileName)
         {
             lock (_Lock)
@@ -90,7 +85,6 @@ namespace Utility.Configuration
         }
 
         /// <param name="fileName">为空时,则保存到当前文件(不会关闭当前的文件)</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void AsySave(string fileName = "")
         {
             // Runs Save on a thread-pool thread; the result and any exception are lost because
@@ -100,7 +94,6 @@ namespace Utility.Configuration
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool WriteProfile(string lpAppName, string lpKeyName, string lpString, string lpFileName)
         {
             lock (_Locker)
@@ -109,7 +102,6 @@ namespace Utility.Configuration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public long GetProfile(string lpApplicationName, string lpKeyName, string lpDefault,
             StringBuilder lpReturnedString, int nSize, string lpFileName)
         {
@@ -119,7 +111,6 @@ namespace Utility.Configuration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Profile()
         {
             _Locker = new object();
@@ -127,7 +118,6 @@ namespace Utility.Configuration
             FileName = "";
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Profile(string fileName, string extension = "")
         {
             Extension = extension;
@@ -142,13 +132,11 @@ namespace Utility.Configuration
             ReadProfile(fileName);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool IsExistSettingFile()
         {
             return File.Exists(FileName);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadProfile(string fileName)
         {
             // Reassigning FileName makes later Save and Get/Set calls target this file.
@@ -157,7 +145,6 @@ namespace Utility.Configuration
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public PropertyInfo[] GetConfigInfos()
         {
             // The array is cached after the first call; properties added later are never picked
@@ -179,7 +166,6 @@ namespace Utility.Configuration
             }
             return Infos;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool? GetBoolValue(string boolKey)
         {
             const string appName = "Base";
@@ -190,7 +176,6 @@ namespace Utility.Configuration
             // Never returns null; any text other than "true" (any case) gives false.
             return sb.ToString().ToLower() == "true";
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public int? GetIntValue(string intKey)
         {
             const string appName = "Base";
@@ -208,7 +193,6 @@ namespace Utility.Configuration
                 return null;
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public double? GetDoubleValue(string doubleKey)
         {
             const string appName = "Base";
@@ -226,7 +210,6 @@ namespace Utility.Configuration
                 return null;
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetStringValue(string strKey)
         {
             const string appName = "Base";
@@ -237,25 +220,21 @@ namespace Utility.Configuration
             sb = sb.Replace("#", "~");
             return sb.ToString();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool SetBoolValue(string boolKey, bool value)
         {
             const string appName = "Base";
             return WriteProfile(appName, boolKey, value.ToString().ToLower(), FileName);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool SetIntValue(string intKey, int value)
         {
             const string appName = "Base";
             return WriteProfile(appName, intKey, value.ToString().ToLower(), FileName);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool SetDoubleValue(string doubleKey, double value)
         {
             const string appName = "Base";
             return WriteProfile(appName, doubleKey, value.ToString(CultureInfo.InvariantCulture).ToLower(), FileName);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool SetStringValue(string strKey, string value)
         {
             const string appName = "Base";

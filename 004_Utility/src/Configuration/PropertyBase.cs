@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Collections;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 
 namespace Utility.Configuration
 {
@@ -13,69 +12,58 @@ namespace Utility.Configuration
     public class PropertyBase : ICustomTypeDescriptor
     {
         #region ICustomTypeDescriptor 成员
-        [MethodImpl(MethodImplOptions.NoInlining)]
         AttributeCollection ICustomTypeDescriptor.GetAttributes()
         {
             return TypeDescriptor.GetAttributes(this, true);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         string ICustomTypeDescriptor.GetClassName()
         {
             return TypeDescriptor.GetClassName(this, true);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         string ICustomTypeDescriptor.GetComponentName()
         {
             return TypeDescriptor.GetComponentName(this, true);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         TypeConverter ICustomTypeDescriptor.GetConverter()
         {
             return TypeDescriptor.GetConverter(this, true);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         EventDescriptor ICustomTypeDescriptor.GetDefaultEvent()
         {
             return TypeDescriptor.GetDefaultEvent(this, true);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         PropertyDescriptor ICustomTypeDescriptor.GetDefaultProperty()
         {
             // No default property, so the editor selects nothing at first.
             return null;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         object ICustomTypeDescriptor.GetEditor(Type editorBaseType)
         {
             return TypeDescriptor.GetEditor(this, editorBaseType, true);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         EventDescriptorCollection ICustomTypeDescriptor.GetEvents()
         {
             return TypeDescriptor.GetEvents(this, true);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         EventDescriptorCollection ICustomTypeDescriptor.GetEvents(Attribute[] attributes)
         {
             return TypeDescriptor.GetEvents(this, attributes, true);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties()
         {
             // Delegates with an empty filter so both overloads build the same list.
             return ((ICustomTypeDescriptor)this).GetProperties(new Attribute[] { });
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties(Attribute[] attributes)
         {
             ArrayList al = new ArrayList();
@@ -110,7 +98,6 @@ namespace Utility.Configuration
             return new PropertyDescriptorCollection(pdArray);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         object ICustomTypeDescriptor.GetPropertyOwner(PropertyDescriptor pd)
         {
             return this;
@@ -136,18 +123,15 @@ namespace Utility.Configuration
         /// </summary>
         public static bool IsEN { get; set; }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool CanResetValue(
             object component) { return false; }
 
 
         public override Type ComponentType
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return edit.ReflectedType; }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override object GetValue(object component)
         {
             try
@@ -174,16 +158,13 @@ namespace Utility.Configuration
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override void ResetValue(object component) { }
         public override bool IsReadOnly
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return !edit.CanWrite; }
         }
         public override string DisplayName
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (edit != null)
@@ -214,7 +195,6 @@ namespace Utility.Configuration
 
         public override string Description
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (edit != null)
@@ -241,7 +221,6 @@ namespace Utility.Configuration
 
         public override string Category
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 CustomAttibute ca;
@@ -268,12 +247,10 @@ namespace Utility.Configuration
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool ShouldSerializeValue(
             object component) { return false; }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override void SetValue(object component, object value)
         {
             // Throws if the property has no setter or the value has the wrong type; IsReadOnly
@@ -284,7 +261,6 @@ namespace Utility.Configuration
 
         public override Type PropertyType
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return edit.PropertyType;

@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using Utility.Diagnoses;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Drawing;
 using Debuger = obroTia.ShowAlarm;
 
@@ -19,14 +18,11 @@ namespace Utility.Configuration
         [System.ComponentModel.Browsable(false)]
         private string _filePath;
         [System.ComponentModel.Browsable(false)]
-        public string FilePath { [MethodImpl(MethodImplOptions.NoInlining)] get { return _filePath; } [MethodImpl(MethodImplOptions.NoInlining)] set { if (string.IsNullOrEmpty(value)) return; _filePath = value; } }
+        public string FilePath { get { return _filePath; } set { if (string.IsNullOrEmpty(value)) return; _filePath = value; } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Serialize(string filePath) { _filePath = ""; this.FilePath = filePath; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Serialize() { _filePath = ""; }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateValues(object baseKlass)
         {
             try
@@ -50,7 +46,6 @@ namespace Utility.Configuration
             catch { }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string SerializeColor(Color color)
         {
             if (color.IsNamedColor)
@@ -59,7 +54,6 @@ namespace Utility.Configuration
                 return string.Format("{0}:{1}:{2}:{3}:{4}", ColorFormat.ArgbColor, color.A, color.R, color.G, color.B);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Color DeserializeColor(string color)
         {
             // Expects the same format SerializeColor writes; an unknown tag, missing part or a
@@ -82,7 +76,6 @@ namespace Utility.Configuration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Serialize Load(string filePath)
         {
             try
@@ -121,19 +114,16 @@ namespace Utility.Configuration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public T Load<T>(string filePath) where T : Serialize
         {
             return (T)Load(filePath);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public T Load<T>() where T : Serialize
         {
             return (T)Load();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public T ReadFrom<T>(string filePath) where T : Serialize
         {
             // An empty path falls back to this object's own path; the returned object keeps this
@@ -146,13 +136,11 @@ namespace Utility.Configuration
             return (T)s;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual object Load()
         {
             return Load(FilePath);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual object Save()
         {
             try
@@ -167,7 +155,6 @@ namespace Utility.Configuration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public object Save(string filePath)
         {
             try

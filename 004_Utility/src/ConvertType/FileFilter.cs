@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 
 namespace Utility.ConvertType
 {
@@ -12,7 +11,6 @@ namespace Utility.ConvertType
         /// </summary>
         public static string GetImageFilter
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return "Image Files (*.bmp;*.jpg;*.gif;*.png)|*.bmp;*.jpg;*.gif;*.png|BMP Files (*.bmp)|*.bmp|JPEG Files (*.jpg)|*.jpg|GIF Files (*.gif)|*.gif|PNG Files (*.png)|*.png|All Files (*.*)|*.*"; }
         }
     }

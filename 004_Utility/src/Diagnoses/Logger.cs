@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using Utility;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 namespace Utility.Diagnoses
 {
@@ -17,7 +16,6 @@ namespace Utility.Diagnoses
 
         internal static readonly Dictionary<string, object> modules = new Dictionary<string, object>();
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static Logger()
         {
             SetupLog();
@@ -29,7 +27,6 @@ namespace Utility.Diagnoses
         /// <summary>
         /// 初始化日志
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetupLog()
         {
             if (Trace.Listeners.OfType<TextWriterTraceListener>().Any()) return;
@@ -75,7 +72,6 @@ namespace Utility.Diagnoses
         /// <summary>
         /// 卸载日志
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void RemoveLog()
         {
             Log("Log已禁用");
@@ -85,7 +81,6 @@ namespace Utility.Diagnoses
         /// 写入日志
         /// </summary>
         /// <param name="info"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Log(string info)
         {
             Trace.TraceInformation("{0}: {1}", DateTime.Now, info);
@@ -97,7 +92,6 @@ namespace Utility.Diagnoses
         /// 写入日志
         /// </summary>
         /// <param name="info"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void LogError(string info)
         {
             Trace.TraceInformation("{0}: {1}", DateTime.Now, info);
@@ -105,7 +99,6 @@ namespace Utility.Diagnoses
             NotifyHelper.Notifier.OnNotifyError(info);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Log(this Exception ex)
         {
             Trace.TraceError("{0}: {1}", DateTime.Now, ex);
@@ -113,7 +106,6 @@ namespace Utility.Diagnoses
             NotifyHelper.Notifier.OnNotifyExp(ex);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void Application_ApplicationExit(object sender, EventArgs e)
         {
             foreach (var kvp in modules)

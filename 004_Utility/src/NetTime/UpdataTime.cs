@@ -3,7 +3,6 @@ using System.IO;
 using System.Text;
 using System.Net;
 using System.Runtime.InteropServices;
-using System.Runtime.CompilerServices;
 namespace Utility.NetTime
 {
     public class UpdataTime
@@ -27,7 +26,6 @@ namespace Utility.NetTime
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool SetDate(DateTime dt)
         {
             // dayOfWeek is ignored by SetLocalTime but is filled in to keep the struct complete.
@@ -45,7 +43,6 @@ namespace Utility.NetTime
             return rt;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static DateTime GetBeijingTime()
         {
             DateTime dt;

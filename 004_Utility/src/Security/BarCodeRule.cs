@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Utility;
-using System.Runtime.CompilerServices;
 
 namespace Utility.Security
 {
@@ -13,7 +12,6 @@ namespace Utility.Security
         /// </summary>
         private List<BarCodeRuleArge> barCodeStore;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool CheckSn(string sn, string order, out string ErrorMsg)
         {
             ErrorMsg = "";
@@ -48,25 +46,20 @@ namespace Utility.Security
 
         public List<BarCodeRuleArge> BarCodeStore
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return barCodeStore; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { barCodeStore = value; }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public List<BarCodeRuleArge> GetBarCodeStore()
         {
             return BarCodeStore;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetBarCodeStore(List<BarCodeRuleArge> store)
         {
             BarCodeStore = store;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool CheckProductSnOrder(string sn, ref string type, ref string errorMsg)
         { 
             string[] arrOrder;
@@ -86,7 +79,6 @@ namespace Utility.Security
             return false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         bool IsChinese(string sn)
         {
             for (int i = sn.Length - 1; i >= 0; i--)
@@ -97,7 +89,6 @@ namespace Utility.Security
             return false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string CheckParameterFormate(string res)
         {
             res = res.Replace("，", ",");

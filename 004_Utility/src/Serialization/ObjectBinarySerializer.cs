@@ -1,7 +1,6 @@
 using System.IO;
 using System.Data.Common;
 using System.Runtime.Serialization.Formatters.Binary;
-using System.Runtime.CompilerServices;
 
 namespace Utility.Serialization
 {
@@ -9,7 +8,6 @@ namespace Utility.Serialization
     {
         private readonly BinaryFormatter formatter;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ObjectBinarySerializer()
         {
             formatter = new BinaryFormatter();
@@ -17,7 +15,6 @@ namespace Utility.Serialization
 
         #region IObjectSerializer Members
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual byte[] Serialize<TObject>(TObject obj)
         {
             byte[] buffer = null;
@@ -30,7 +27,6 @@ namespace Utility.Serialization
             return buffer;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual TObject Deserialize<TObject>(byte[] stream)
         {
             using (MemoryStream ms = new MemoryStream(stream))

@@ -1,13 +1,11 @@
 using System;
 using System.IO;
 using System.Runtime.Serialization;
-using System.Runtime.CompilerServices;
 
 namespace Utility.Serialization
 {
     public class ObjectDataContractSerializer : IObjectSerializer
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual byte[] Serialize<TObject>(TObject obj)
         {
             Type objtype = obj.GetType();
@@ -25,7 +23,6 @@ namespace Utility.Serialization
             return buffer;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual TObject Deserialize<TObject>(byte[] stream)
         {
             DataContractSerializer ser = new DataContractSerializer(typeof(TObject));

@@ -1,13 +1,11 @@
 using System;
 using System.IO;
 using System.Xml.Serialization;
-using System.Runtime.CompilerServices;
 
 namespace Utility.Serialization
 {
     public class ObjectXmlSerializer : IObjectSerializer
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual byte[] Serialize<TObject>(TObject obj)
         {
             Type objtype = obj.GetType();
@@ -25,7 +23,6 @@ namespace Utility.Serialization
             return buffer;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual TObject Deserialize<TObject>(byte[] stream)
         {
             XmlSerializer ser = new XmlSerializer(typeof(TObject));
@@ -45,11 +42,8 @@ namespace Utility.Serialization
     [global::System.Runtime.InteropServices.ComDefaultInterface(typeof(global::System.Runtime.InteropServices._Exception))]
     public class SerializationException : LException
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SerializationException() { }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SerializationException(string message) : base(message) { }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SerializationException(string message, Exception innerException) : base(message, innerException) { }
 
     }

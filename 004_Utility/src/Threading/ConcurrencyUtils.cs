@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Threading;
 
 namespace Utility.Threading
@@ -19,7 +18,6 @@ namespace Utility.Threading
         /// Thread-safe method for reading a given variable.
         /// </summary>
         /// <param name="action">Anonymous method or lamda expression</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void AtomRead(Action action)
         {
             AtomRead(SharedLock, action);
@@ -30,7 +28,6 @@ namespace Utility.Threading
         /// </summary>
         /// <param name="readerWriterLockSlim">Lock to use</param>
         /// <param name="action">Anonymous method or lamda expression</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void AtomRead(this ReaderWriterLockSlim readerWriterLockSlim, Action action)
         {
             if (readerWriterLockSlim == null) throw new ArgumentNullException("readerWriterLockSlim");
@@ -58,7 +55,6 @@ namespace Utility.Threading
         /// <typeparam name="T">Type of variable that is thread-safe read</typeparam>
         /// <param name="function">Anonymous method or lamda expression</param>
         /// <returns>Anonymous methods return value</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static T AtomRead<T>(Func<T> function)
         {
             return AtomRead(SharedLock, function);
@@ -71,7 +67,6 @@ namespace Utility.Threading
         /// <param name="readerWriterLockSlim">Lock to use</param>
         /// <param name="function">Anonymous method or lamda expression</param>
         /// <returns>Anonymous methods return value</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static T AtomRead<T>(this ReaderWriterLockSlim readerWriterLockSlim, Func<T> function)
         {
             if (readerWriterLockSlim == null) throw new ArgumentNullException("readerWriterLockSlim");
@@ -94,7 +89,6 @@ namespace Utility.Threading
         /// Thread-safe method for writing/modifing a given variable.
         /// </summary>
         /// <param name="action">Anonymous method or lamda expression</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void AtomWrite(Action action)
         {
             AtomWrite(SharedLock, action);
@@ -105,7 +99,6 @@ namespace Utility.Threading
         /// </summary>
         /// <param name="readerWriterLockSlim">Lock to use</param>
         /// <param name="action">Anonymous method or lamda expression</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void AtomWrite(this ReaderWriterLockSlim readerWriterLockSlim, Action action)
         {
             if (readerWriterLockSlim == null) throw new ArgumentNullException("readerWriterLockSlim");
@@ -130,7 +123,6 @@ namespace Utility.Threading
         /// <typeparam name="T">Type of variable that is thread-safe write</typeparam>
         /// <param name="function">Anonymous method or lamda expression</param>
         /// <returns>Anonymous methods return value</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static T AtomWrite<T>(Func<T> function)
         {
             return AtomWrite(SharedLock, function);
@@ -143,7 +135,6 @@ namespace Utility.Threading
         /// <param name="readerWriterLockSlim">Lock to use</param>
         /// <param name="function">Anonymous method or lamda expression</param>
         /// <returns>Anonymous methods return value</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static T AtomWrite<T>(this ReaderWriterLockSlim readerWriterLockSlim, Func<T> function)
         {
             if (readerWriterLockSlim == null) throw new ArgumentNullException("readerWriterLockSlim");

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Threading;
-using System.Runtime.CompilerServices;
 
 namespace Utility.Threading
 {
@@ -51,15 +50,12 @@ namespace Utility.Threading
 
         public static ExcuteThreadPool Pool
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _pool; }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _pool = value; }
         }
 
 		#region constructors
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		static ExcuteThreadPool()
 		{
 			_pool = new ExcuteThreadPool();
@@ -68,7 +64,6 @@ namespace Utility.Threading
 		/// <summary>
 		/// 构造方法
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ExcuteThreadPool()
 		{
 			// Worker count is fixed here; changing MaxThreads afterwards only takes effect the
@@ -81,7 +76,6 @@ namespace Utility.Threading
 		/// <summary>
 		/// 创建指定数量的线程
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void CreateThreads()
 		{
 			//初始化线程表
@@ -108,13 +102,11 @@ namespace Utility.Threading
 		#endregion
 
 		#region 添加回调方法
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void QueueUserWorkItem(WaitCallback callback)
 		{
 			QueueUserWorkItem(callback, null);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void QueueUserWorkItem(WaitCallback callback,object state)
 		{
 			//callback 参数表示需要线程池执行的回调方法
@@ -136,7 +128,6 @@ namespace Utility.Threading
 		/// <summary>
 		/// 重置线程池,在用户退出程序的时候注意调用
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Reset()
 		{
 			// Holding the lock stops new items from being queued or taken while the pool is torn
@@ -180,10 +171,8 @@ namespace Utility.Threading
 		/// </summary>
         public int MaxThreads
 		{
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _maxThreads; }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _maxThreads = value; }
 		}
 
@@ -192,13 +181,11 @@ namespace Utility.Threading
 		/// </summary>
 		public int ActiveThreads
 		{
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _activeThreads; }
 		}
 
 		public int WaitingCallbacks
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				lock(this.syncLocker)
@@ -213,7 +200,6 @@ namespace Utility.Threading
 		/// <summary>
 		/// 线程池执行时的方法
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void WorkThreadFunc()
 		{
 			//线程池一直循环执行，直到线程终止
@@ -281,7 +267,6 @@ namespace Utility.Threading
 			/// </summary>
 			private object _state;
 
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			public CBState(WaitCallback c,object o)
 			{
 				_callback=c;
@@ -290,13 +275,11 @@ namespace Utility.Threading
 
             public WaitCallback Callback
             {
-                [MethodImpl(MethodImplOptions.NoInlining)]
                 get { return _callback; }
             }
 
             public object State
             {
-                [MethodImpl(MethodImplOptions.NoInlining)]
                 get { return _state; }
             }
 		}

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Threading;
 
 namespace Utility.Threading
@@ -12,7 +11,6 @@ namespace Utility.Threading
     {
         private ReaderWriterLockSlim mLock;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public IDisposable BeginRead()
         {
             // Dispose the handle exactly once, on the thread that acquired it; any other exit
@@ -21,14 +19,12 @@ namespace Utility.Threading
             return new DisposableReadLock() { Lock = mLock };
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public IDisposable BeginWrite()
         {
             mLock.EnterWriteLock();
             return new DisposableWriteLock() { Lock = mLock };
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Dispose()
         {
             mLock.Dispose();
@@ -38,7 +34,6 @@ namespace Utility.Threading
         {
             public ReaderWriterLockSlim Lock;
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public void Dispose()
             {
                 Lock.ExitReadLock();
@@ -49,14 +44,12 @@ namespace Utility.Threading
         {
             public ReaderWriterLockSlim Lock;
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public void Dispose()
             {
                 Lock.ExitWriteLock();
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SimpleRWLock()
         {
             mLock = new ReaderWriterLockSlim();

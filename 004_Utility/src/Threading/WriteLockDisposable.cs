@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Threading;
 
 namespace Utility.Threading
@@ -11,7 +10,6 @@ namespace Utility.Threading
     {
         private readonly ReaderWriterLockSlim mRwLock;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public WriteLockDisposable(ReaderWriterLockSlim rwLock)
         {
             mRwLock = rwLock;
@@ -20,7 +18,6 @@ namespace Utility.Threading
             mRwLock.EnterWriteLock();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void IDisposable.Dispose()
         {
             mRwLock.ExitWriteLock();

@@ -3,14 +3,12 @@ namespace Utility.TypeConvert
     using System.Drawing;
     using System.ComponentModel;
     using Utility.Configuration;
-    using System.Runtime.CompilerServices;
     //================================================
     public class ColorConverter : StringConverter
     {
         /// <summary>
         /// Turns stored text back into a Color through SerializeHelper.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
         {
             if (value != null)

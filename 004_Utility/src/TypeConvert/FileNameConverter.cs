@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Runtime.CompilerServices;
 
 namespace Utility.TypeConvert
 {
@@ -16,7 +15,6 @@ namespace Utility.TypeConvert
         /// <returns>
         /// 常に true。
         /// </returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool GetStandardValuesSupported(ITypeDescriptorContext context) { return true; }
 
         /// <summary>
@@ -26,7 +24,6 @@ namespace Utility.TypeConvert
         /// <returns>
         /// ファイル名の候補のコレクション
         /// </returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
         {
             return new StandardValuesCollection(new string[] { "sampleDummy1", "sampleDummy2", "sampleDummy3" });

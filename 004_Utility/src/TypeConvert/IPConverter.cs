@@ -9,14 +9,12 @@ namespace Utility.TypeConvert
     using System.Diagnostics.CodeAnalysis;
     using Utility.Configuration;
     using System.Net;
-    using System.Runtime.CompilerServices;
     //================================================
     public class IPConverter : StringConverter
     {
         /// <summary>
         /// Stores the address as text rather than as an IPAddress object.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
             // Parsing rejects malformed input by throwing. A non-string value becomes null through

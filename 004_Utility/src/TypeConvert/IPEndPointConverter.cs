@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Globalization;
 using System.Net;
-using System.Runtime.CompilerServices;
 
 namespace Utility.TypeConvert
 {
@@ -16,7 +15,6 @@ namespace Utility.TypeConvert
         /// <returns>
         /// 常に true。
         /// </returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
         {
             return true;
@@ -30,7 +28,6 @@ namespace Utility.TypeConvert
         /// <returns>
         /// 常に true。
         /// </returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
             return true;
@@ -45,7 +42,6 @@ namespace Utility.TypeConvert
         /// <returns>
         /// 変換されたPGIPEndPoint
         /// </returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
             // Expects "address:port", e.g. "x:8080" splits into {"x", "8080"}. A non-string value
@@ -65,7 +61,6 @@ namespace Utility.TypeConvert
             return new PGIPEndPoint() { IPAddress = iPAddress.ToString(), Port = port };
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
         {
             try

@@ -8,11 +8,9 @@ namespace Utility.TypeConvert
     using System.Windows.Forms;
     using System.Diagnostics.CodeAnalysis;
     using Utility.Configuration;
-    using System.Runtime.CompilerServices;
     //================================================
     public class OneTo256Converter : Int32Converter
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
             // The base Int32Converter parses the text and throws for input that is not a number.

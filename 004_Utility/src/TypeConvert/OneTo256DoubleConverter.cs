@@ -9,7 +9,6 @@ namespace Utility.TypeConvert
     using System.Windows.Forms;
     using System.Diagnostics.CodeAnalysis;
     using Utility.Configuration;
-    using System.Runtime.CompilerServices;
     //================================================
     public class OneTo256DoubleConverter : DoubleConverter
     {
@@ -19,7 +18,6 @@ namespace Utility.TypeConvert
         private const double MIN_VAL_ALLOWED = 0;
         private const double MAX_VAL_ALLOWED = 256;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
             // The base DoubleConverter parses the text using the given culture.

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Runtime.CompilerServices;
 
 namespace Utility.TypeConvert
 {
@@ -15,20 +14,16 @@ namespace Utility.TypeConvert
         [TypeConverter(typeof(IPConverter))]
         public string IPAddress
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _ipAddress; }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _ipAddress = value; }
         }
 
         [TypeConverter(typeof(ZeroTo65535Converter))]
         public int Port
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _port; }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _port = value; }
         }
     }

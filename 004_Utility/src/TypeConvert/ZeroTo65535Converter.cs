@@ -9,7 +9,6 @@ namespace Utility.TypeConvert
     using System.Windows.Forms;
     using System.Diagnostics.CodeAnalysis;
     using Utility.Configuration;
-    using System.Runtime.CompilerServices;
     //================================================
     public class ZeroTo65535Converter : Int32Converter
     {
@@ -17,7 +16,6 @@ namespace Utility.TypeConvert
         /// Accepts a port number from a property grid. Both ends are inclusive, so 0 and 65535 are
         /// both accepted.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
             // Convert.ToInt32 throws for text that is not a number, before the range check runs.
