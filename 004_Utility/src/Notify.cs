@@ -17,47 +17,47 @@ namespace Utility
         public event GuiDelegate NotifyEvent
         {
             add {
-                GuiDelegate btmp = mNotifyEvent;
-                GuiDelegate bcpr;
+                GuiDelegate current = mNotifyEvent;
+                GuiDelegate expected;
                 do {
-                    bcpr = btmp;
-                    GuiDelegate bpsd = (GuiDelegate)Delegate.Combine(bcpr, value);
-                    btmp = System.Threading.Interlocked.CompareExchange(ref mNotifyEvent, bpsd, bcpr);
+                    expected = current;
+                    GuiDelegate updated = (GuiDelegate)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref mNotifyEvent, updated, expected);
                 }
-                while ((object)btmp != (object)bcpr);
+                while ((object)current != (object)expected);
             }
             remove {
-                GuiDelegate btmp = mNotifyEvent;
-                GuiDelegate bcpr;
+                GuiDelegate current = mNotifyEvent;
+                GuiDelegate expected;
                 do {
-                    bcpr = btmp;
-                    GuiDelegate bpsd = (GuiDelegate)Delegate.Remove(bcpr, value);
-                    btmp = System.Threading.Interlocked.CompareExchange(ref mNotifyEvent, bpsd, bcpr);
+                    expected = current;
+                    GuiDelegate updated = (GuiDelegate)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref mNotifyEvent, updated, expected);
                 }
-                while ((object)btmp != (object)bcpr);
+                while ((object)current != (object)expected);
             }
         }
         public event GuiExDelegate NotifyExEvent
         {
             add {
-                GuiExDelegate btmp = mNotifyExEvent;
-                GuiExDelegate bcpr;
+                GuiExDelegate current = mNotifyExEvent;
+                GuiExDelegate expected;
                 do {
-                    bcpr = btmp;
-                    GuiExDelegate bpsd = (GuiExDelegate)Delegate.Combine(bcpr, value);
-                    btmp = System.Threading.Interlocked.CompareExchange(ref mNotifyExEvent, bpsd, bcpr);
+                    expected = current;
+                    GuiExDelegate updated = (GuiExDelegate)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref mNotifyExEvent, updated, expected);
                 }
-                while ((object)btmp != (object)bcpr);
+                while ((object)current != (object)expected);
             }
             remove {
-                GuiExDelegate btmp = mNotifyExEvent;
-                GuiExDelegate bcpr;
+                GuiExDelegate current = mNotifyExEvent;
+                GuiExDelegate expected;
                 do {
-                    bcpr = btmp;
-                    GuiExDelegate bpsd = (GuiExDelegate)Delegate.Remove(bcpr, value);
-                    btmp = System.Threading.Interlocked.CompareExchange(ref mNotifyExEvent, bpsd, bcpr);
+                    expected = current;
+                    GuiExDelegate updated = (GuiExDelegate)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref mNotifyExEvent, updated, expected);
                 }
-                while ((object)btmp != (object)bcpr);
+                while ((object)current != (object)expected);
             }
         }
 

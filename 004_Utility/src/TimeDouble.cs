@@ -27,8 +27,7 @@ namespace Utility
             // The epoch is shifted to local time, so results are local wall-clock times; for
             // example, in UTC+8, d = 0 gives 1970-01-01 08:00.
             DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));
-			DateTime result = startTime.AddSeconds(d);
-			return result;
+			return startTime.AddSeconds(d);
 		}
 		/// <summary>
 		/// 将时间戳转换为时间格式
@@ -40,8 +39,7 @@ namespace Utility
 			try
 			{
 				// Fractions are accepted, since the text is parsed as a double.
-				double d2 = double.Parse(d);
-				return ConvertDoubleDateTime(d2);
+				return ConvertDoubleDateTime(double.Parse(d));
 			}
 			catch
 			{
@@ -61,8 +59,7 @@ namespace Utility
             // Uses the same local epoch as ConvertDoubleDateTime, so the two methods invert each
             // other for a local DateTime.
             DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));
-			double result = (time - startTime).TotalSeconds;
-			return result;
+			return (time - startTime).TotalSeconds;
 		}
 
 		/// <summary>

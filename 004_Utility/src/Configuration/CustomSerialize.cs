@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Reflection;
 using Utility.Diagnoses;
 using Utility.Extensions;
-using Debuger = obroTia.ShowAlarm;
+using obroTia;
 
 namespace Utility.Configuration
 {
@@ -67,7 +67,6 @@ namespace Utility.Configuration
         {
             try
             {
-                var oldPath = filePath;
                 // When the file can be read, the deserialized object is returned and this instance
                 // only has its FilePath updated.
                 var result = SerializeHelper.Load(GetType(), filePath);
@@ -80,13 +79,12 @@ namespace Utility.Configuration
                 }
                 // Otherwise defaults are written to the requested file first, with short pauses
                 // around the save, and then the file is read back again.
-                Debuger.Delay(100);
+                ShowAlarm.Delay(100);
                 Save(filePath);
-                Debuger.Delay(100);
+                ShowAlarm.Delay(100);
                 result = SerializeHelper.Load(GetType(), filePath);
                 _update(result);
-                // oldPath equals filePath here, so this keeps the requested path.
-                FilePath = oldPath;
+                FilePath = filePath;
                 return (CustomSerialize) result;
             }
             catch (Exception ex)
@@ -98,7 +96,7 @@ namespace Utility.Configuration
 
         public T Load<T>(string filePath) where T : CustomSerialize
         {
-            return (T) (object) Load(filePath);
+            return (T) Load(filePath);
         }
 
         public T Load<T>() where T : CustomSerialize
@@ -116,7 +114,7 @@ namespace Utility.Configuration
             // null.
             if (string.IsNullOrEmpty(oldPath) && result != null)
                 result.FilePath = oldPath;
-            return (T) (object) result;
+            return (T) result;
         }
 
         public virtual object Load()

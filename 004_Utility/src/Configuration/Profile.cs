@@ -182,10 +182,10 @@ namespace Utility.Configuration
             var sb = new StringBuilder();
             // A missing key yields "0"; a value that does not parse is logged and gives null.
             GetProfile(appName, intKey, "0", sb, 256, FileName);
-            var resutl = sb.ToString();
+            var result = sb.ToString();
             try
             {
-                return int.Parse(resutl);
+                return int.Parse(result);
             }
             catch (Exception ex)
             {
@@ -198,11 +198,11 @@ namespace Utility.Configuration
             const string appName = "Base";
             var sb = new StringBuilder();
             GetProfile(appName, doubleKey, "0.0", sb, 256, FileName);
-            var resutl = sb.ToString();
+            var result = sb.ToString();
             try
             {
                 // Parses the invariant form that SetDoubleValue writes, whatever the culture.
-                return double.Parse(resutl, CultureInfo.InvariantCulture);
+                return double.Parse(result, CultureInfo.InvariantCulture);
             }
             catch (Exception ex)
             {

@@ -4,7 +4,7 @@ using Utility.Diagnoses;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Drawing;
-using Debuger = obroTia.ShowAlarm;
+using obroTia;
 
 namespace Utility.Configuration
 {
@@ -23,22 +23,22 @@ namespace Utility.Configuration
         public Serialize(string filePath) { _filePath = ""; this.FilePath = filePath; }
         public Serialize() { _filePath = ""; }
 
-        private void UpdateValues(object baseKlass)
+        private void UpdateValues(object loaded)
         {
             try
             {
-                var ths = Configurator.GetProperties(baseKlass);
-                var bases = Configurator.GetProperties(this);
-                foreach (var th in ths)
+                var loadedProperties = Configurator.GetProperties(loaded);
+                var ownProperties = Configurator.GetProperties(this);
+                foreach (var loadedProperty in loadedProperties)
                 {
-                    foreach (var bas in bases)
+                    foreach (var ownProperty in ownProperties)
                     {
-                        if (th.Name != bas.Name) continue;
-                        if (th.PropertyType == bas.PropertyType)
+                        if (loadedProperty.Name != ownProperty.Name) continue;
+                        if (loadedProperty.PropertyType == ownProperty.PropertyType)
                         {
                             // Copies the loaded value into the property of the same name; any
                             // failure is swallowed.
-                            bas.SetValue(this, th.GetValue(baseKlass, null), null);
+                            ownProperty.SetValue(this, loadedProperty.GetValue(loaded, null), null);
                         }
                     }
                 }
@@ -80,7 +80,6 @@ namespace Utility.Configuration
         {
             try
             {
-                string temFile = filePath;
                 // The file is read as the runtime type of this object, so a subclass gets its own
                 // fields back.
                 object o = SerializeHelper.Load(GetType(), filePath);
@@ -96,12 +95,12 @@ namespace Utility.Configuration
                 {
                     // When nothing is read, the current values are written to the requested file and
                     // then read back, with short pauses between the steps.
-                    Debuger.Delay(100);
+                    ShowAlarm.Delay(100);
                     Save(filePath);
-                    Debuger.Delay(100);
+                    ShowAlarm.Delay(100);
                     o = SerializeHelper.Load(GetType(), filePath);
                     UpdateValues(o);
-                    this.FilePath = temFile;
+                    this.FilePath = filePath;
                     return (Serialize)o;
                 }
             }
@@ -129,10 +128,10 @@ namespace Utility.Configuration
             // An empty path falls back to this object's own path; the returned object keeps this
             // object's former path, not the one it was read from.
             if (string.IsNullOrEmpty(filePath)) filePath = FilePath;
-            string temFile = FilePath;
+            string formerPath = FilePath;
             Serialize s = Load(filePath);
-            if (!string.IsNullOrEmpty(temFile) && s != null)
-                s.FilePath = temFile;
+            if (!string.IsNullOrEmpty(formerPath) && s != null)
+                s.FilePath = formerPath;
             return (T)s;
         }
 

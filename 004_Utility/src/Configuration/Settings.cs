@@ -73,7 +73,7 @@ namespace Utility.Configuration
         {
             // Unlike the other constructor, this one never sets Extension or FileName, so both
             // stay null.
-            Reload = true; ;
+            Reload = true;
             m_intPropertyValues = new Dictionary<string, int>();
             m_stringPropertyValues = new Dictionary<string, string>();
             m_boolPropertyValues = new Dictionary<string, bool>();
@@ -93,27 +93,27 @@ namespace Utility.Configuration
         {
             m_properties = new DataSet(Name);
 
-            var paraTable = new DataTable("IntTable");
-            paraTable.Columns.Add(new DataColumn("ParaName", typeof(string)));
-            paraTable.Columns.Add(new DataColumn("ParaValue", typeof(int)));
+            var paraTable = new DataTable(TABLE_INT);
+            paraTable.Columns.Add(new DataColumn(COL_NAME, typeof(string)));
+            paraTable.Columns.Add(new DataColumn(COL_VALUE, typeof(int)));
 
             m_properties.Tables.Add(paraTable);
 
-            paraTable = new DataTable("StringTable");
-            paraTable.Columns.Add(new DataColumn("ParaName", typeof(string)));
-            paraTable.Columns.Add(new DataColumn("ParaValue", typeof(string)));
+            paraTable = new DataTable(TABLE_STRING);
+            paraTable.Columns.Add(new DataColumn(COL_NAME, typeof(string)));
+            paraTable.Columns.Add(new DataColumn(COL_VALUE, typeof(string)));
 
             m_properties.Tables.Add(paraTable);
 
-            paraTable = new DataTable("BoolTable");
-            paraTable.Columns.Add(new DataColumn("ParaName", typeof(string)));
-            paraTable.Columns.Add(new DataColumn("ParaValue", typeof(bool)));
+            paraTable = new DataTable(TABLE_BOOL);
+            paraTable.Columns.Add(new DataColumn(COL_NAME, typeof(string)));
+            paraTable.Columns.Add(new DataColumn(COL_VALUE, typeof(bool)));
 
             m_properties.Tables.Add(paraTable);
 
-            paraTable = new DataTable("DoubleTable");
-            paraTable.Columns.Add(new DataColumn("ParaName", typeof(string)));
-            paraTable.Columns.Add(new DataColumn("ParaValue", typeof(double)));
+            paraTable = new DataTable(TABLE_DOUBLE);
+            paraTable.Columns.Add(new DataColumn(COL_NAME, typeof(string)));
+            paraTable.Columns.Add(new DataColumn(COL_VALUE, typeof(double)));
 
             m_properties.Tables.Add(paraTable);
 

@@ -1,7 +1,6 @@
 using System;
 using Utility.Configuration;
 using System.ComponentModel;
-using DisplayNameAttr = Utility.Configuration.UserDisplayName;
 
 namespace Utility.Files
 {
@@ -18,47 +17,47 @@ namespace Utility.Files
         /// 是否启动自动删除文件
         /// </summary>
         [Description("是否启动自动删除文件")]
-        [DisplayNameAttr("使能", "Enable")]
+        [UserDisplayName("使能", "Enable")]
         public bool Enable { get; set; }
         /// <summary>
         /// 需要删除文件的后缀名,如（.jpg,.bmp,.csv）
         /// </summary>
-        [DisplayNameAttr("文件后缀名", "FileExtension"), Description("需要删除文件的后缀名,如（.jpg,.bmp,.csv）")]
+        [UserDisplayName("文件后缀名", "FileExtension"), Description("需要删除文件的后缀名,如（.jpg,.bmp,.csv）")]
         public string FileExtension { get; set; }
         /// <summary>
         /// 需要删除文件的路径,如(D:\Image,D:\Data)
         /// </summary>
-        [Description("需要删除文件的路径,如(D:\\Image,D:\\Data"), DisplayNameAttr("文件路径", "FilePath")]
+        [Description("需要删除文件的路径,如(D:\\Image,D:\\Data"), UserDisplayName("文件路径", "FilePath")]
         public string FilePath { get; set; }
         /// <summary>
         /// 文件需要保存的天数
         /// </summary>
-        [DisplayNameAttr("文件保存天数", "LatestTime"), Description("文件需要保存的天数")]
+        [UserDisplayName("文件保存天数", "LatestTime"), Description("文件需要保存的天数")]
         public double LatestTime { get; set; }
         /// <summary>
         /// 在每天那个时段删除文件,如(7,12)
         /// </summary>
-        [Description("在每天那个时段删除文件,如(7,12)"), DisplayNameAttr("启动删除的时间", "TrigTime")]
+        [Description("在每天那个时段删除文件,如(7,12)"), UserDisplayName("启动删除的时间", "TrigTime")]
         public string TrigTime { get; set; }
         /// <summary>
         /// 每次开始时,是否保存记录
         /// </summary>
-        [DisplayNameAttr("保存日志文件", "LogEnable"), Description("每次开始时,是否保存记录")]
+        [UserDisplayName("保存日志文件", "LogEnable"), Description("每次开始时,是否保存记录")]
         public bool LogEnable { get; set; }
         /// <summary>
         /// 当磁盘空间小于最小空间,可以删除文件
         /// </summary>
-        [Description("当磁盘空间小于最小空间,可以删除文件"), DisplayNameAttr("最小空间", "DeleteMinSpace")]
+        [Description("当磁盘空间小于最小空间,可以删除文件"), UserDisplayName("最小空间", "DeleteMinSpace")]
         public UInt16 DeleteMinSpace { get; set; }
         /// <summary>
         /// 当磁盘空间大于最大空间,不进行删除文件
         /// </summary>
-        [Description("当磁盘空间大于最大空间,不进行删除文件"), DisplayNameAttr("最大空间", "DeleteMaxSpace")]
+        [Description("当磁盘空间大于最大空间,不进行删除文件"), UserDisplayName("最大空间", "DeleteMaxSpace")]
         public UInt16 DeleteMaxSpace { get; set; }
         /// <summary>
         /// 删除文件的循环间隔,单位:分钟
         /// </summary>
-        [Description("删除文件的循环间隔,单位:分钟"),DisplayNameAttr("循环时间","IntervalMinute")]
+        [Description("删除文件的循环间隔,单位:分钟"),UserDisplayName("循环时间","IntervalMinute")]
         public UInt16 IntervalMinute { get; set; }
         /// <summary>
         /// 构造函数

@@ -39,8 +39,7 @@ namespace Utility.NetTime
             st.second = (short)dt.Second;
             st.millisecond = (short)dt.Millisecond;
             //调用SetLocalTime函数设置系统时间
-            bool rt = SetLocalTime(ref st);
-            return rt;
+            return SetLocalTime(ref st);
         }
 
         public static DateTime GetBeijingTime()

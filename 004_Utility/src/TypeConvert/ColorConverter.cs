@@ -13,9 +13,7 @@ namespace Utility.TypeConvert
         {
             if (value != null)
             {
-                Color obj1;
-                obj1 = SerializeHelper.DeserializeColor(value.ToString());
-                return obj1;
+                return SerializeHelper.DeserializeColor(value.ToString());
             }
             else
             {

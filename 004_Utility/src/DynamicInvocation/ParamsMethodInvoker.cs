@@ -8,7 +8,7 @@ using Utility.Reflection;
 namespace DynamicInvocation {
     internal class ParamsMethodInvoker {
         private string name;
-        private Utility.Reflection.DynamicMethodDelegate invokeDelegate;
+        private DynamicMethodDelegate invokeDelegate;
         private bool hasParamArray;
         private int parameterCount;
         private Type paramArrayType;
