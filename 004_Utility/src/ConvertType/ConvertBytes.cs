@@ -172,8 +172,7 @@ namespace Utility.ConvertType
             {
                 for (int i = bytes.Length - 1; i >= 0; i--)
                 {
-                    byte bt1 = (byte)bytes[i];
-                    returnStr += bt1.ToString("X2");
+                    returnStr += bytes[i].ToString("X2");
                 }
             }
             return returnStr;

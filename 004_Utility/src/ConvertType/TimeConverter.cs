@@ -9,16 +9,14 @@ namespace Utility.ConvertType
             // The epoch is built as an unspecified-kind time treated as UTC and moved by the
             // offset that applies at 1970, not at d, so DST differences can shift results by an
             // hour.
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0));//当地时区
-            DateTime dt = startTime.AddSeconds(d);
-            return dt;
+            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));//当地时区
+            return startTime.AddSeconds(d);
         }
         public static DateTime StringToTime(string d)
         {
             try
             {
-                double dx = double.Parse(d);
-                return DoubleToTime(dx);
+                return DoubleToTime(double.Parse(d));
             }
             catch
             {
@@ -29,18 +27,14 @@ namespace Utility.ConvertType
         }
         public static double TimeToDouble(DateTime time)
         {
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0));//当地时区
-            TimeSpan t = time - startTime;
-            double d = t.TotalSeconds;
-            return d;
+            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));//当地时区
+            return (time - startTime).TotalSeconds;
         }
         public static string TimeToString(DateTime time)
         {
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0));//当地时区
-            TimeSpan t = time - startTime;
-            double d = t.TotalSeconds;
+            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));//当地时区
             // The empty format gives the general form, so fractional seconds appear, e.g. "1.5".
-            return d.ToString("");
+            return (time - startTime).TotalSeconds.ToString("");
         }
     }
 }

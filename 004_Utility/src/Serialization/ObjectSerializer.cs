@@ -36,10 +36,7 @@ namespace Utility.Serialization
         }
     }
 
-    [global::System.Serializable]
-    [global::System.Runtime.InteropServices.ClassInterface(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
-    [global::System.Runtime.InteropServices.ComVisible(true)]
-    [global::System.Runtime.InteropServices.ComDefaultInterface(typeof(global::System.Runtime.InteropServices._Exception))]
+    [Serializable]
     public class SerializationException : LException
     {
         public SerializationException() { }
